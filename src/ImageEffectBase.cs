@@ -1,0 +1,43 @@
+/*
+ * Start disables the effect when image effects or the assigned shader are unsupported. The
+ * material property builds one hidden material on first use, and OnDisable destroys it again.
+ */
+using UnityEngine;
+
+[RequireComponent(typeof(Camera))]
+[AddComponentMenu("")]
+public class ImageEffectBase : MonoBehaviour
+{
+	public Shader shader;
+	private Material m_Material;
+	
+	protected virtual void Start ()
+	{
+		if (!SystemInfo.supportsImageEffects) {
+			enabled = false;
+			return;
+		}
+		
+		if (!shader || !shader.isSupported)
+			enabled = false;
+	}
+	
+	protected Material material
+	{
+		get {
+			if(m_Material == null)
+			{
+				m_Material = new Material(shader);
+				m_Material.hideFlags = HideFlags.HideAndDontSave;
+			}
+			return m_Material;
+		}
+	}
+	
+	protected virtual void OnDisable()
+	{
+		if( m_Material ) {
+			DestroyImmediate( m_Material );
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class RayCastingProblem : MonoBehaviour
+{
+    public Transform eventPoint;
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        Vector3 temp = eventPoint.TransformDirection(Vector3.down);
+
+        Debug.DrawRay(eventPoint.position, temp, Color.blue);
+        RaycastHit hit;
+        if (Physics.Raycast(eventPoint.position, temp, out hit, 1f))
+        {
+            if (hit.collider.tag == "Stick")
+            {
+
+                print("Come");
+            }
+            else{print("Come 2");}
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class WallPlatesScript : MonoBehaviour
+{
+    void OnTriggerEnter(Collider other)
+    {
+
+
+        if (other.GetComponent<Collider>().tag == "Player")
+        {
+            Invoke("NowKinmaticOn",4f);
+            
+        }
+
+            
+        
+    }
+    void NowKinmaticOn()
+    {
+        this.gameObject.GetComponent<Rigidbody>().isKinematic = false;
+        this.gameObject.GetComponent<Rigidbody>().useGravity = true;
+    }
+
+}
