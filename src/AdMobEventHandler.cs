@@ -1,9 +1,9 @@
 /*
  * Creates an AdMob interstitial from the id held in _VGAdsIdScript and logs its lifecycle events
  * when debug is set. DontDestroyOnLoad keeps the object alive across scene loads. OnEnable builds
- * an ad and subscribes the handlers, and OnDisable and Start each assign a new instance to the
- * field. ShowAdmob shows whichever instance was assigned last. Closing the ad or failing to load
- * it hides the object named Loading in the current scene.
+ * an ad and subscribes the handlers, and OnDisable assigns a new instance to the field. ShowAdmob
+ * shows whichever instance was assigned last. Closing the ad or failing to load it hides the object
+ * named Loading in the current scene.
  */
 using GoogleMobileAds.Api;
 using System;
@@ -13,8 +13,7 @@ public class AdMobEventHandler : MonoBehaviour
 {
     public bool debug;
     /// <summary>
-    /// Public so other scripts can reach the ad, and replaced each time OnEnable, OnDisable or
-    /// Start runs.
+    /// Public so other scripts can reach the ad, and replaced each time OnEnable or OnDisable runs.
     /// </summary>
     public InterstitialAd _AdmobInterstitialAd;
 
@@ -50,16 +49,13 @@ public class AdMobEventHandler : MonoBehaviour
         // Keeps this handler alive across scene loads, so the handlers run in whichever scene is
         // active when the ad closes.
         DontDestroyOnLoad(this.gameObject);
-           
-     
-        _AdmobInterstitialAd = new InterstitialAd(_VGAdsIdScript._AdmobAndroidIntersetialID);
 
 
     }
  
     public void ShowAdmob()
     {
-        // Has no null check, so the field must already be set, which Start does.
+        // Has no null check, so the field must already be set, which OnEnable does.
         _AdmobInterstitialAd.Show();
         print("Ab Chal gya ha");
 

@@ -317,6 +317,17 @@ void OnTriggerEnter(Collider col)
 			GameManager.Instance.GamePlayEarnings.text = coincounter.ToString ();
 		}
 
+		else if(col.gameObject.tag=="Berry" || col.gameObject.tag=="nuts" || col.gameObject.tag=="apple" || col.gameObject.tag=="cheese")
+		{
+			FruitCol=col;
+			GameManager.Instance.eatButton.GetComponent<Button> ().interactable = true;
+			GameManager.Instance.CollectBtn.GetComponent<Button> ().interactable = true;
+		}
+		else if(col.gameObject.tag=="house" || col.gameObject.tag=="housecave")
+		{
+			housecolinfo=col;
+			GameManager.Instance.homeButton.SetActive (true);
+		}
 		else if (col.gameObject.tag == "Net" || col.gameObject.tag== "Hurdle")
 		{
 			// Touching a net or hurdle ends the stunt run at once, with no delay.
@@ -361,6 +372,37 @@ void OnTriggerEnter(Collider col)
 		GameManager.Instance.CollectBtn.GetComponent<Button> ().interactable = false;
 
 		Invoke ("HealthAnimFalse", 1f);
+		Invoke ("ReSpawnFruits", 15);
+	}
+	void ReSpawnFruits()
+	{
+		FruitCol.gameObject.SetActive (true);
+	}
+	public void OnCollectFun()
+	{
+		FruitCol.gameObject.SetActive (false);
+		if(FruitCol.gameObject.tag=="Berry")
+		{
+			Berrycount++;
+			GameManager.Instance.BerryCollectimg.SetActive (true);
+		}
+		else if(FruitCol.gameObject.tag=="nuts")
+		{
+			nutsCount++;
+			GameManager.Instance.nutsCollectImg.SetActive (true);
+		}
+		else if(FruitCol.gameObject.tag=="apple")
+		{
+			applecount++;
+			GameManager.Instance.appleCollectImg.SetActive (true);
+		}
+		else if(FruitCol.gameObject.tag=="cheese")
+		{
+			cheesecount++;
+			GameManager.Instance.cheeseCollectImg.SetActive (true);
+		}
+		GameManager.Instance.eatButton.GetComponent<Button> ().interactable = false;
+		GameManager.Instance.CollectBtn.GetComponent<Button> ().interactable = false;
 		Invoke ("ReSpawnFruits", 15);
 	}
 	/// <summary>

@@ -297,6 +297,12 @@ public class Controller1 : MonoBehaviour {
 			PlayerPrefs.SetInt ("coinCounter", coincounter);
 			GameManager.Instance.GamePlayEarnings.text = coincounter.ToString ();
 		}
+		else if(col.gameObject.tag=="Berry" || col.gameObject.tag=="nuts" || col.gameObject.tag=="apple" || col.gameObject.tag=="cheese")
+		{
+			FruitCol=col;
+			GameManager.Instance.eatButton.GetComponent<Button> ().interactable = true;
+			GameManager.Instance.CollectBtn.GetComponent<Button> ().interactable = true;
+		}
 	}
 
 	/// <summary>
@@ -318,6 +324,10 @@ public class Controller1 : MonoBehaviour {
 
 		Invoke ("HealthAnimFalse", 1f);
 		Invoke ("ReSpawnFruits", 15);
+	}
+	void ReSpawnFruits()
+	{
+		FruitCol.gameObject.SetActive (true);
 	}
 	/// <summary>
 	/// Shared cleanup for the gain and loss texts and the eating flag.

@@ -682,7 +682,7 @@ public class DestructionGameManager : MonoBehaviour
         if (PlayerPrefs.GetInt("Points") >= 500 && !PlayerPrefs.HasKey("RewardedPanelActive"))
         {
             rewardedPanel.SetActive(true);
-            PlayerPrefs.HasKey("RewardedPanelActive");
+            PlayerPrefs.SetInt("RewardedPanelActive", 1);
         }
         // The completion event is logged only on Android builds, again as a one-based level
         // number.

@@ -28,7 +28,7 @@ public class EnemyAttack : MonoBehaviour {
 		// colliders also counts toward the next hit.
 		timer += Time.deltaTime;
 		// A tag not listed keeps the previous damage value, which is 0.01 at first.
-		if (transform.parent.tag == "squirrel.") {
+		if (transform.parent.tag == "squirrel") {
 			PlayerDamage = .022f;
 		}else  if (transform.parent.tag == "spider") {
 			PlayerDamage = .015f;

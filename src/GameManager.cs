@@ -793,7 +793,7 @@ public class GameManager : MonoBehaviour
             if (!PlayerPrefs.HasKey("RewardedPanelActive"))
             {
                 rewardedPanel.SetActive(true);
-                PlayerPrefs.HasKey("RewardedPanelActive");
+                PlayerPrefs.SetInt("RewardedPanelActive", 1);
             }
         }
 
@@ -919,14 +919,14 @@ public class GameManager : MonoBehaviour
     }
     public void HomeBtn()
     {
-        if (tigerController.Instance.housecolinfo.gameObject.tag == "house")
+        if (Controller.instance.housecolinfo.gameObject.tag == "house")
         {
             Cave.SetActive(true);
             jungle.SetActive(false);
             myplayer.transform.position = housecave.transform.position;
             myplayer.transform.rotation = housecave.transform.rotation;
         }
-        else if (tigerController.Instance.housecolinfo.gameObject.tag == "housecave")
+        else if (Controller.instance.housecolinfo.gameObject.tag == "housecave")
         {
             Cave.SetActive(false);
             jungle.SetActive(true);
@@ -964,11 +964,11 @@ public class GameManager : MonoBehaviour
 
     public void OnEatFun()
     {
-        tigerController.Instance.OnEatFun();
+        Controller.instance.OnEatFun();
     }
     public void OnCollectFun()
     {
-        tigerController.Instance.OnCollectFun();
+        Controller.instance.OnCollectFun();
     }
 
     public void HelpBtnFun()
@@ -1016,7 +1016,7 @@ public class GameManager : MonoBehaviour
             if (!PlayerPrefs.HasKey("RewardedPanelActive"))
             {
                 rewardedPanel.SetActive(true);
-                PlayerPrefs.HasKey("RewardedPanelActive");
+                PlayerPrefs.SetInt("RewardedPanelActive", 1);
             }
         }
     }
@@ -1077,7 +1077,7 @@ public class GameManager : MonoBehaviour
             if (!PlayerPrefs.HasKey("RewardedPanelActive"))
             {
                 rewardedPanel.SetActive(true);
-                PlayerPrefs.HasKey("RewardedPanelActive");
+                PlayerPrefs.SetInt("RewardedPanelActive", 1);
             }
         }
         Time.timeScale = 0;

@@ -48,7 +48,7 @@ public class LevelSelection : MonoBehaviour
 
         for (int i = 30; i <= unlockLevelNum; i++)
         {
-            levels.GetChild(1).GetChild(i - 30).GetComponent<Button>().interactable = true;
+            levels.GetChild(2).GetChild(i - 30).GetComponent<Button>().interactable = true;
         }
 
         if (GoogleAnalyticsV4.instance != null)

@@ -110,6 +110,16 @@ public class ModeSelection : MonoBehaviour
         #endregion
     }
 
+    void LockImg1Off()
+    {
+        lockImg1.SetActive(false);
+    }
+
+    void LockImg2Off()
+    {
+        lockImg2.SetActive(false);
+    }
+
  
 
 }
