@@ -20,6 +20,7 @@ namespace UnityEngine.AI
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public class Graphic : Behaviour
     {
         public Color color = Color.white;

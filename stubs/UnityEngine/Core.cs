@@ -125,5 +125,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName) { Engine.pendingScene = sceneName; }
         public static Scene GetActiveScene() { return new Scene { name = Engine.activeScene }; }
         internal static void RaiseLoaded(Scene scene) { sceneLoaded?.Invoke(scene, LoadSceneMode.Single); }
+        internal static void ClearLoaded() { sceneLoaded = null; }
     }
 }

@@ -52,6 +52,7 @@ namespace UnityEngine
             Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             ScreenWidth = 1280; ScreenHeight = 720;
             pendingScene = null; activeScene = ""; inFrame = false;
+            SceneManager.ClearLoaded();
         }
 
         /// <summary>Runs frames of 0.02 s until the given time has passed.</summary>
@@ -134,6 +135,7 @@ namespace UnityEngine
                 if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+            catch (TargetParameterCountException e) { Debug.LogException(e); }
         }
 
         internal static void SendToObject(GameObject go, string message, object arg)
