@@ -3,15 +3,20 @@
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 [Xunit.Collection("engine")]
 public abstract class EngineTest
 {
-    protected EngineTest() { Engine.Reset(); }
+    protected EngineTest()
+    {
+        Engine.Reset();
+        Root = Inactive("Scene");
+    }
 
     /// <summary>The inactive root under which a test builds its scene; Activate wakes it.</summary>
-    protected readonly GameObject Root = Inactive("Scene");
+    protected readonly GameObject Root;
 
     static GameObject Inactive(string name)
     {
@@ -21,6 +26,11 @@ public abstract class EngineTest
     }
 
     protected void Activate() { Root.SetActive(true); }
+
+    protected static string Scene() { return SceneManager.GetActiveScene().name; }
+
+    /// <summary>No message threw and no error was logged (the engine logs both and goes on).</summary>
+    protected static void NoErrors() { Xunit.Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception") || l.StartsWith("Error")); }
 
     /// <summary>A child object, with an optional tag and active state.</summary>
     protected static GameObject Obj(string name, GameObject parent, string tag = null, bool active = true)
