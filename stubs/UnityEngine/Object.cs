@@ -8,7 +8,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum HideFlags { None = 0, HideAndDontSave = 61 }
-    public enum Space { World, Self }
 
     public class Object
     {
@@ -251,7 +250,6 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.PendingInvoke { target = this, method = methodName, due = Time.time + time, order = Engine.invokeOrder++ });
         }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -260,7 +258,6 @@ namespace UnityEngine
             Engine.Step(c);
             return c;
         }
-        public void StopCoroutine(Coroutine routine) { Engine.coroutines.Remove(routine); }
         public void StopCoroutine(IEnumerator routine) { Engine.coroutines.RemoveAll(c => c.routine == routine); }
 
         public static void print(object message) { Debug.Log(message); }
@@ -315,7 +312,6 @@ namespace UnityEngine
             set { localRotation = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
@@ -329,8 +325,7 @@ namespace UnityEngine
         }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
-        public void Translate(Vector3 t) { Translate(t, Space.Self); }
-        public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(t) : t; }
+        public void Translate(Vector3 t) { position += TransformDirection(t); }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }

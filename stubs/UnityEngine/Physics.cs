@@ -71,19 +71,17 @@ namespace UnityEngine
         public Vector3 velocity;
         public bool isKinematic;
         public bool useGravity = true;
-        public float mass = 1f;
 
+        // The mass is taken as 1.
         public void AddForce(Vector3 force, ForceMode mode)
         {
             switch (mode)
             {
-                case ForceMode.Force: velocity += force / mass * Time.deltaTime; break;
+                case ForceMode.Force:
                 case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
                 default: velocity += force; break;
             }
         }
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
     }
 
     public class Collision
