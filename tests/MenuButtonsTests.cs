@@ -6,11 +6,6 @@ using Xunit;
 
 public class MenuButtonsTests : ModesTest
 {
-    static void Online(bool on)
-    {
-        Engine.Reachability = on ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-    }
-
     /// <summary>Opens a panel that stops time (or slows it to slow) and mutes sound, then closes it.</summary>
     static void OpenClose(Action open, Action close, GameObject panel, float slow = 0f)
     {

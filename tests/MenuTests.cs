@@ -20,13 +20,6 @@ public class MenuTests : EngineTest
         return menu;
     }
 
-    static GameObject NewScene()
-    {
-        GameObject root = new GameObject("Scene");
-        root.SetActive(false);
-        return root;
-    }
-
     [Fact]
     public void MainMenuPlayLoadsModeSelectionAfterItsWait()
     {
@@ -80,14 +73,14 @@ public class MenuTests : EngineTest
         };
         foreach ((Action<MainMenu> press, string scene) in presses)
         {
-            MainMenu menu = BuildMenu(NewScene());
+            MainMenu menu = BuildMenu(Inactive("Scene"));
             press(menu);
             Assert.True(menu.Loading.activeSelf);
             Engine.Frame(0.02f);
             Assert.Equal(scene, Scene());
         }
 
-        MainMenu last = BuildMenu(NewScene());
+        MainMenu last = BuildMenu(Inactive("Scene"));
         last.RateUs();
         last.MoreGames();
         Assert.Equal(1, PlayerPrefs.GetInt("RateUs"));

@@ -14,12 +14,17 @@ public abstract class ModesTest : EngineTest
     {
         SceneManager.LoadScene(scene);
         Engine.Frame(0.02f);
-        S = Obj(scene, null, null, false);
+        S = Inactive(scene);
     }
 
     protected GameObject Go(string name, GameObject parent = null, bool active = true, string tag = null)
     {
         return Obj(name, parent ?? S, tag, active);
+    }
+
+    protected static void Online(bool on)
+    {
+        Engine.Reachability = on ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
     }
 
     protected GameObject Off(string name) { return Go(name, null, false); }

@@ -5,11 +5,6 @@ using Xunit;
 
 public class ModesTests : ModesTest
 {
-    static void Online(bool on)
-    {
-        Engine.Reachability = on ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-    }
-
     [Fact]
     public void DestructionLevelIsPickedThenScratchedToCompletion()
     {

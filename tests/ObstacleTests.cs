@@ -6,14 +6,6 @@ public class ObstacleTests : EngineTest
 {
     static void Turned(Quaternion expected, Transform t) { Assert.True(Math.Abs(Quaternion.Dot(expected, t.rotation)) > 0.9999f, t.name + " " + t.eulerAngles); }
 
-    static GameObject Body(GameObject go, Vector3 at, bool trigger = false, bool rigidbody = false)
-    {
-        go.transform.position = at;
-        go.AddComponent<BoxCollider>().isTrigger = trigger;
-        if (rigidbody) go.AddComponent<Rigidbody>();
-        return go;
-    }
-
     [Fact]
     public void MoversTurnAndSlideWithTime()
     {

@@ -20,14 +20,6 @@ public class PartsTests : EngineTest, System.IDisposable
         StaticVariables.LevelCounter = 0;
     }
 
-    static GameObject Body(GameObject go, Vector3 at, bool trigger = false, bool rigidbody = false)
-    {
-        go.transform.position = at;
-        go.AddComponent<BoxCollider>().isTrigger = trigger;
-        if (rigidbody) go.AddComponent<Rigidbody>();
-        return go;
-    }
-
     static IEnumerable<AudioSource> Sources(AudioScript audio)
     {
         return typeof(AudioScript).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(f => f.GetValue(audio)).OfType<AudioSource>();

@@ -18,7 +18,7 @@ public abstract class EngineTest
     /// <summary>The inactive root under which a test builds its scene; Activate wakes it.</summary>
     protected readonly GameObject Root;
 
-    static GameObject Inactive(string name)
+    protected static GameObject Inactive(string name)
     {
         GameObject go = new GameObject(name);
         go.SetActive(false);
@@ -64,6 +64,15 @@ public abstract class EngineTest
     }
 
     protected static void Press(Action handler) { handler(); }
+
+    /// <summary>Places the object and gives it a box collider, a trigger or not, and a Rigidbody if asked.</summary>
+    protected static GameObject Body(GameObject go, Vector3 at, bool trigger = false, bool rigidbody = false)
+    {
+        go.transform.position = at;
+        go.AddComponent<BoxCollider>().isTrigger = trigger;
+        if (rigidbody) go.AddComponent<Rigidbody>();
+        return go;
+    }
 
     protected static AudioClip Clip(float seconds) { return AudioClip.Create("clip", (int)(seconds * 1000), 1, 1000, false); }
 }
