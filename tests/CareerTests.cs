@@ -123,6 +123,8 @@ public class CareerTests : EngineTest
         GameObject ground = Obj("Ground", root);
         ground.transform.position = new Vector3(0, -0.5f, 0);
         ground.AddComponent<BoxCollider>().size = new Vector3(400, 1, 400);
+        // A step under the cat's start that its capsule touches as soon as the cat is switched on.
+        Obj("Step", root).AddComponent<BoxCollider>().size = new Vector3(1, 0.12f, 1);
         // Within the animal's reach (at 0,0,3), so bites go on after the cat is saved.
         Obj("SavePoint", root).transform.position = new Vector3(1, 0, 2);
         sign = Obj("Sign", root);
