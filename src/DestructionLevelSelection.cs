@@ -31,7 +31,7 @@ public class DestructionLevelSelection : MonoBehaviour {
         }
         // Levels from 15 up sit on the second page at index i - 15. With 17 unlocked, second-page
         // buttons 0, 1 and 2 are enabled.
-        for (int i = 15; i <= PlayerPrefs.GetInt("UnlockedDestructionLevel"); i++)
+        for (int i = 15; i <= PlayerPrefs.GetInt("UnlockedDestructionLevel") && i - 15 < levels.GetChild(1).childCount; i++)
         {
             levels.GetChild(1).GetChild(i - 15).GetComponent<Button>().interactable = true;
         }

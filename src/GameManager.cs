@@ -410,7 +410,7 @@ public class GameManager : MonoBehaviour
             Timer = 90f;
             animals.SetActive(false);
             QuestPanel.SetActive(false);
-            modeplayer = players[PlayerPrefs.GetInt("Cars")];
+            myplayer = modeplayer = players[PlayerPrefs.GetInt("Cars")];
             modeplayer.SetActive(true);
             modeplayer.transform.position = ModePlayer.transform.position;
             if (PlayerPrefs.HasKey("Hats"))
@@ -429,10 +429,11 @@ public class GameManager : MonoBehaviour
         else if (PlayerPrefs.GetInt("Mode") == 2)
         {
             Timer = 50f;
+            PlayerPrefs.SetInt("coinCounter", 0);
             animals.SetActive(false);
             QuestPanel.SetActive(false);
             Modeminimap.SetActive(false);
-            modeplayer = players[PlayerPrefs.GetInt("Cars")];
+            myplayer = modeplayer = players[PlayerPrefs.GetInt("Cars")];
 
             modeplayer.SetActive(true);
             Coines.SetActive(true);
@@ -901,6 +902,7 @@ public class GameManager : MonoBehaviour
     {
         tutorials.gameObject.SetActive(false);
         AudioListener.volume = 1;
+        Time.timeScale = 1;
     }
     public void CatRun()
     {

@@ -48,7 +48,10 @@ public class LevelSelection : MonoBehaviour
 
         for (int i = 30; i <= unlockLevelNum; i++)
         {
-            levels.GetChild(2).GetChild(i - 30).GetComponent<Button>().interactable = true;
+            if (i - 30 < levels.GetChild(2).childCount)
+            {
+                levels.GetChild(2).GetChild(i - 30).GetComponent<Button>().interactable = true;
+            }
         }
 
         if (GoogleAnalyticsV4.instance != null)

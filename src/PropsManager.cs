@@ -834,7 +834,7 @@ public class PropsManager : MonoBehaviour
     {
         if (VassesPanel.activeInHierarchy)
         {
-            if (VasescurrentPrice < PlayerPrefs.GetInt("Points"))
+            if (VasescurrentPrice <= PlayerPrefs.GetInt("Points"))
             {
                 if (vasesNo ==1)
                 {
@@ -917,7 +917,7 @@ public class PropsManager : MonoBehaviour
         }
         else if (PaintingPanel.activeInHierarchy)
         {
-            if (PaintingcurrentPrice < PlayerPrefs.GetInt("Points"))
+            if (PaintingcurrentPrice <= PlayerPrefs.GetInt("Points"))
             {
                 if (paintingNo == 1)
                 {
@@ -1000,7 +1000,7 @@ public class PropsManager : MonoBehaviour
         }
         else if (TvPanel.activeInHierarchy)
         {
-            if (TvcurrentPrice < PlayerPrefs.GetInt("Points"))
+            if (TvcurrentPrice <= PlayerPrefs.GetInt("Points"))
             {
                 if (TvNo == 1)
                 {
@@ -1082,7 +1082,7 @@ public class PropsManager : MonoBehaviour
             }
         }
         else if(ShelfPanel.activeInHierarchy){
-            if (ShelfcurrentPrice < PlayerPrefs.GetInt("Points"))
+            if (ShelfcurrentPrice <= PlayerPrefs.GetInt("Points"))
             {
                 if (ShelfNo == 1)
                 {
@@ -1168,7 +1168,7 @@ public class PropsManager : MonoBehaviour
         }
         else if (CurtainPanel.activeInHierarchy)
         {
-            if (CurtaincurrentPrice < PlayerPrefs.GetInt("Points"))
+            if (CurtaincurrentPrice <= PlayerPrefs.GetInt("Points"))
             {
                 if (CurtainNo == 1)
                 {
@@ -1251,7 +1251,7 @@ public class PropsManager : MonoBehaviour
         }
         else if (ChairPanel.activeInHierarchy)
         {
-            if (ChaircurrentPrice < PlayerPrefs.GetInt("Points"))
+            if (ChaircurrentPrice <= PlayerPrefs.GetInt("Points"))
             {
                 if (ChairNo == 1)
                 {
@@ -1335,7 +1335,7 @@ public class PropsManager : MonoBehaviour
         }
         else if (WallLampPanel.activeInHierarchy)
         {
-            if (WallLampcurrentPrice < PlayerPrefs.GetInt("Points"))
+            if (WallLampcurrentPrice <= PlayerPrefs.GetInt("Points"))
             {
                 if (WallLampNo == 1)
                 {

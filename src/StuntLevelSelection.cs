@@ -50,6 +50,8 @@ public class StuntLevelSelection : MonoBehaviour
         // 2.
         for (int i = 10; i <= PlayerPrefs.GetInt("UnlockedStuntLevel"); i++)
         {
+            if (i - 10 >= levels.GetChild(1).childCount)
+                break;
             levels.GetChild(1).GetChild(i-10).GetComponent<Button>().interactable = true;
         }
         GoogleAnalyticsV4.instance.LogScreen("Stunt Level Selection");

@@ -523,6 +523,10 @@ public class CareerTests : EngineTest
         Assert.Equal("Timer :89", gm.timertxt.text);
         AttackUntilDead();
         Assert.Equal(1050, Pref("Points"));
+        gm.PlayerFill.fillAmount = 0.05f;
+        Engine.Frame(0.02f);
+        Assert.True(gm.HealthAutoRefillPanel.activeSelf);
+        Assert.Equal(GameObject.Find("SavePoint").transform.position, cat.transform.position);
 
         RunUntil(() => gm.ModeKilextrTimeaPanel.activeSelf, 90, 0.1f);
         Assert.Equal(0, Time.timeScale);
@@ -549,7 +553,9 @@ public class CareerTests : EngineTest
     public void XpMode_50sCoinRun_TimeUpOffers30sOnce_CoinsPaidTwentyEach()
     {
         PlayerPrefs.SetInt("Points", 100);
+        PlayerPrefs.SetInt("coinCounter", 7);
         Open(2, 0);
+        Assert.Equal(0, Pref("coinCounter"));
         Assert.True(gm.Coines.activeSelf);
         Assert.False(gm.Modeminimap.activeSelf);
         Assert.False(gm.ModeAnimal.activeSelf);

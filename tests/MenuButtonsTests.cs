@@ -50,6 +50,7 @@ public class MenuButtonsTests : ModesTest
         Assert.Equal(0f, Time.timeScale);
         Press(gm.TutorialsOff);
         Assert.False(gm.tutorials.gameObject.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
         Press(gm.DayNightFun);
         Assert.Equal(Color.blue, gm.Dlight.color);
         Assert.Same(gm.Skyboxes[0], RenderSettings.skybox);

@@ -133,7 +133,8 @@ public class MenuTests : EngineTest
         GameObject[] pages = new GameObject[3];
         for (int p = 0; p < 3; p++)
         {
-            pages[p] = Buttons("Page" + p, parent, 15);
+            // 40 levels: 15, 15 and 10 buttons.
+            pages[p] = Buttons("Page" + p, parent, p < 2 ? 15 : 10);
             foreach (Transform button in pages[p].transform)
             {
                 button.GetComponent<Button>().interactable = false;
@@ -190,7 +191,7 @@ public class MenuTests : EngineTest
     {
         LevelSelection levels = BuildLevels(0);
         for (int page = 0; page < 3; page++)
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < levels.levels.GetChild(page).childCount; i++)
                 Assert.Equal(page == 0 && i == 0, Open(levels, page, i));
         Assert.False(levels.playbtn.interactable);
 
@@ -203,10 +204,11 @@ public class MenuTests : EngineTest
     [Fact]
     public void LevelSelectionUnlocksAcrossThreePagesAndPagesThroughThem()
     {
-        LevelSelection levels = BuildLevels(32);
+        // After the last level (39) UnlockedLevel is 40, past the last button.
+        LevelSelection levels = BuildLevels(40);
         for (int page = 0; page < 3; page++)
-            for (int i = 0; i < 15; i++)
-                Assert.Equal(page * 15 + i <= 32, Open(levels, page, i));
+            for (int i = 0; i < levels.levels.GetChild(page).childCount; i++)
+                Assert.True(Open(levels, page, i));
 
         levels.RightSlection();
         Assert.True(levels.RightPanel.activeSelf && levels.LeftButton.activeSelf);

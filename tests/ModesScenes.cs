@@ -118,6 +118,20 @@ public abstract class ModesTest : EngineTest
         return levels.transform;
     }
 
+    /// <summary>A level selection scene (destruction or stunt) with its level pages, a locked Play button, started.</summary>
+    protected T Selection<T>(string scene, int perPage) where T : MonoBehaviour
+    {
+        Enter(scene);
+        T sel = Go("Selection").AddComponent<T>();
+        sel.gameObject.AddComponent<AudioSource>();
+        Button play = Btn("Play", S);
+        play.interactable = false;
+        foreach (var (field, value) in new (string, object)[] { ("levels", Pages(perPage)), ("playbtn", play), ("Loading", Off("Loading")), ("mypoints", Txt()) })
+            typeof(T).GetField(field).SetValue(sel, value);
+        Play();
+        return sel;
+    }
+
     protected static Button LevelBtn(Transform levels, int page, int i)
     {
         return levels.GetChild(page).GetChild(i).GetComponent<Button>();

@@ -11,15 +11,7 @@ public class ModesTests : ModesTest
         PlayerPrefs.SetInt("UnlockedDestructionLevel", 18);
         PlayerPrefs.SetInt("Cars", 1);
         PlayerPrefs.SetInt("Hats", 1);
-        Enter("Destruction Level Selection");
-        DestructionLevelSelection sel = Go("Selection").AddComponent<DestructionLevelSelection>();
-        sel.gameObject.AddComponent<AudioSource>();
-        sel.levels = Pages(15);
-        sel.playbtn = Btn("Play", S);
-        sel.playbtn.interactable = false;
-        sel.Loading = Off("Loading");
-        sel.mypoints = Txt();
-        Play();
+        DestructionLevelSelection sel = Selection<DestructionLevelSelection>("Destruction Level Selection", 15);
         Assert.True(LevelBtn(sel.levels, 0, 14).interactable && LevelBtn(sel.levels, 1, 0).interactable && LevelBtn(sel.levels, 1, 3).interactable);
         Assert.False(LevelBtn(sel.levels, 1, 4).interactable);
         GameObject b17 = LevelBtn(sel.levels, 1, 2).gameObject, b18 = LevelBtn(sel.levels, 1, 3).gameObject;
@@ -107,6 +99,10 @@ public class ModesTests : ModesTest
         Assert.False(gm);
         Assert.Equal("DestructionGamePlay", Scene());
         Assert.Equal(29, PlayerPrefs.GetInt("CurentDestructionLevel"));
+        Assert.Equal(30, PlayerPrefs.GetInt("UnlockedDestructionLevel"));
+        // Back at the selection, 30 is past the second page's last button.
+        DestructionLevelSelection sel = Selection<DestructionLevelSelection>("Destruction Level Selection", 15);
+        Assert.True(LevelBtn(sel.levels, 1, 14).interactable);
         NoErrors();
     }
 
@@ -114,15 +110,7 @@ public class ModesTests : ModesTest
     public void StuntLevelIsPickedThenRunToTheFinish()
     {
         PlayerPrefs.SetInt("UnlockedStuntLevel", 12);
-        Enter("Stunt Level Selection");
-        StuntLevelSelection sel = Go("Selection").AddComponent<StuntLevelSelection>();
-        sel.gameObject.AddComponent<AudioSource>();
-        sel.levels = Pages(10);
-        sel.playbtn = Btn("Play", S);
-        sel.playbtn.interactable = false;
-        sel.Loading = Off("Loading");
-        sel.mypoints = Txt();
-        Play();
+        StuntLevelSelection sel = Selection<StuntLevelSelection>("Stunt Level Selection", 10);
         Assert.True(LevelBtn(sel.levels, 0, 9).interactable && LevelBtn(sel.levels, 1, 0).interactable && LevelBtn(sel.levels, 1, 2).interactable);
         Assert.False(LevelBtn(sel.levels, 1, 3).interactable);
         GameObject b12 = LevelBtn(sel.levels, 1, 2).gameObject;
@@ -151,6 +139,11 @@ public class ModesTests : ModesTest
         Assert.Equal(13, PlayerPrefs.GetInt("UnlockedStuntLevel"));
         Assert.True(gm.Timer > 500);
         Assert.Equal(1f, Time.timeScale);
+
+        // After the last level (19) the selection opens with 20, past the second page's last button.
+        PlayerPrefs.SetInt("UnlockedStuntLevel", 20);
+        sel = Selection<StuntLevelSelection>("Stunt Level Selection", 10);
+        Assert.True(LevelBtn(sel.levels, 1, 9).interactable);
         NoErrors();
     }
 

@@ -280,14 +280,14 @@ public class ShopTests : EngineTest
     [Fact]
     public void DecorShopShowsSavedDecorAndBuyingAnItemSavesAndEquipsIt()
     {
-        PlayerPrefs.SetInt("Points", 1000);
+        PlayerPrefs.SetInt("Points", 600);
         PlayerPrefs.SetInt("Vases2Buyed", 1);
         PlayerPrefs.SetInt("CurrentActiveVases", 2);
         PropsManager shop = BuildDecorShop();
         Assert.Equal(new[] { false, true, false, false, false }, Shown(shop.Vasses));
         Assert.Equal(Color.clear, shop.VasesBtn.GetComponent<Image>().color);
         Assert.False(shop.VasesBtn.transform.GetChild(0).gameObject.activeSelf);
-        Assert.Equal("1000", shop.earningText.text);
+        Assert.Equal("600", shop.earningText.text);
 
         shop.PropButtonFun("Vases");
         Assert.True(shop.VassesPanel.activeSelf);
@@ -297,19 +297,20 @@ public class ShopTests : EngineTest
         Assert.Equal(new[] { false, false, true, false, false }, Shown(shop.VasesImgs));
         shop.BuyButtonFunction();
         Assert.True(shop.buyPanel.activeSelf);
+        // The price is the whole balance: it buys, as in the cat and hat shops.
         shop.BuyYesFun();
-        Assert.Equal(400, Points());
+        Assert.Equal(0, Points());
         Assert.Equal(1, PlayerPrefs.GetInt("Vases3Buyed"));
         Assert.Equal(3, PlayerPrefs.GetInt("CurrentActiveVases"));
         Assert.Equal(new[] { false, false, true, false, false }, Shown(shop.Vasses));
-        Assert.Equal(new[] { "0", "400", "400" }, new[] { shop.VasesPriceText.text, shop.earningText.text, shop.shopEarning.text });
+        Assert.Equal(new[] { "0", "0", "0" }, new[] { shop.VasesPriceText.text, shop.earningText.text, shop.shopEarning.text });
         Assert.False(shop.buyPanel.activeSelf || shop.BuyBtn.activeSelf);
 
         shop.VasesBtnsFun(2);
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentActiveVases"));
         Assert.Equal(new[] { false, true, false, false, false }, Shown(shop.Vasses));
         Assert.False(shop.BuyBtn.activeSelf);
-        Assert.Equal(400, Points());
+        Assert.Equal(0, Points());
 
         shop.BackFromPanels("vasesPanel");
         Assert.False(shop.VassesPanel.activeSelf);
