@@ -72,7 +72,7 @@ namespace UnityEngine
                 // Scripts switched on by a Start are started in the same pass, as Unity does.
                 for (List<MonoBehaviour> fresh; (fresh = Live().Where(m => !m.started).ToList()).Count > 0; )
                     foreach (MonoBehaviour mb in fresh)
-                        if (!mb.started && mb.live) { mb.started = true; SendMessageTo(mb, "Start"); }
+                        if (mb.live) { mb.started = true; SendMessageTo(mb, "Start"); }
                 Time.deltaTime = FixedStep;
                 while (fixedTime + FixedStep <= Time.time + 1e-4)
                 {
