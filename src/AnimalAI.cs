@@ -425,5 +425,18 @@ public class AnimalAI : MonoBehaviour
             }
             anim.SetBool("enemyMove", true);
         }
+        else if (tag == "spider")
+        {
+            int i = UnityEngine.Random.Range(0, 3);
+            if (obj == GameManager.Instance.ModeSpiderWaypoints[i])
+            {
+                ModeReTargetEnemyWay(obj);
+            }
+            else
+            {
+                Target = GameManager.Instance.ModeSpiderWaypoints[i].transform;
+            }
+            anim.SetBool("enemyMove", true);
+        }
     }
 }

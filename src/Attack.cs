@@ -49,28 +49,28 @@ public class Attack : MonoBehaviour
                 Destroy(enemycolinfo.transform.GetChild(0).GetComponent<BoxCollider>());
                 Destroy(enemycolinfo.transform.GetChild(0).GetComponent<EnemyAttack>());
                 transform.parent.GetComponent<Animator>().SetBool("IsAttacking", false);
-                if (turtle != null)
+                if (turtle == enemycolinfo.gameObject)
                 {
                     turtledead = true;
                     CoinAnimTrue();
                     coinPrefsFun();
                     Invoke("TurtleDeadFun", 5f);
                 }
-                if (squirrel != null)
+                if (squirrel == enemycolinfo.gameObject)
                 {
                     squirrelDead = true;
                     CoinAnimTrue();
                     coinPrefsFun();
                     Invoke("squirrelDeadFun", 5f);
                 }
-                if (frog != null)
+                if (frog == enemycolinfo.gameObject)
                 {
                     frogdead = true;
                     CoinAnimTrue();
                     coinPrefsFun();
                     Invoke("frogDeadFun", 5f);
                 }
-                if (lobster != null)
+                if (lobster == enemycolinfo.gameObject)
                 {
                     lobsterdead = true;
                     isLobsterDead = true;
@@ -78,14 +78,14 @@ public class Attack : MonoBehaviour
                     coinPrefsFun();
                     Invoke("lobsterDeadFun", 5f);
                 }
-                if (mouse != null)
+                if (mouse == enemycolinfo.gameObject)
                 {
                     mousedead = true;
                     CoinAnimTrue();
                     coinPrefsFun();
                     Invoke("mouseDeadFun", 5f);
                 }
-                if (spider != null)
+                if (spider == enemycolinfo.gameObject)
                 {
                     spiderdead = true;
                     isSpiderDead = true;
@@ -93,21 +93,21 @@ public class Attack : MonoBehaviour
                     coinPrefsFun();
                     Invoke("SpiderDeadFun", 5f);
                 }
-                if (snake != null)
+                if (snake == enemycolinfo.gameObject)
                 {
                     snakedead = true;
                     CoinAnimTrue();
                     coinPrefsFun();
                     Invoke("snakeDeadFun", 5f);
                 }
-                if (duck != null)
+                if (duck == enemycolinfo.gameObject)
                 {
                     duckdead = true;
                     CoinAnimTrue();
                     coinPrefsFun();
                     Invoke("DuckDeadFun", 5f);
                 }
-                if (eagle != null)
+                if (eagle == enemycolinfo.gameObject)
                 {
                     eagledead = true;
                     isEagleDead = true;
@@ -115,7 +115,7 @@ public class Attack : MonoBehaviour
                     coinPrefsFun();
                     Invoke("EagleDeadFun", 5f);
                 }
-                if (chicken != null)
+                if (chicken == enemycolinfo.gameObject)
                 {
                     chickendead = true;
                     isChickenDead = true;
@@ -123,7 +123,7 @@ public class Attack : MonoBehaviour
                     coinPrefsFun();
                     Invoke("chickenDeadFun", 5f);
                 }
-                if (rabbit != null)
+                if (rabbit == enemycolinfo.gameObject)
                 {
                     rabbitdead = true;
                     CoinAnimTrue();
@@ -852,7 +852,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
-                GameManager.Instance.duckCollectImg.SetActive(true);
+                GameManager.Instance.eagleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).gameObject.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1".ToString();
                 GameManager.Instance.HealthAnimText.SetActive(true);
@@ -869,7 +869,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
-                GameManager.Instance.duckCollectImg.SetActive(true);
+                GameManager.Instance.eagleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).gameObject.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1".ToString();
                 GameManager.Instance.HealthAnimText.SetActive(true);
@@ -886,7 +886,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
-                GameManager.Instance.duckCollectImg.SetActive(true);
+                GameManager.Instance.eagleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).gameObject.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1".ToString();
                 GameManager.Instance.HealthAnimText.SetActive(true);
@@ -903,7 +903,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
-                GameManager.Instance.duckCollectImg.SetActive(true);
+                GameManager.Instance.eagleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).gameObject.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1".ToString();
                 GameManager.Instance.HealthAnimText.SetActive(true);

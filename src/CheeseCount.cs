@@ -1,12 +1,17 @@
 /*
- * Counts player entries into this trigger and hides the object each time. It requests level
- * completion once the count reaches 13.
+ * Counts player entries into the cheese triggers of the level and hides each one entered. The
+ * count is shared by all cheeses and starts at 0 with the scene. It requests level completion once
+ * the count reaches 13.
  */
 using UnityEngine;
 
 public class CheeseCount : MonoBehaviour
 {
-    int count;
+    static int count;
+	void Start ()
+	{
+        count = 0;
+	}
 	void OnTriggerEnter (Collider col)
 	{
         if (col.gameObject.tag == "Player")

@@ -39,6 +39,7 @@ public class CollectionManager : MonoBehaviour
 	/// Seconds left in the round, set in the Inspector and counted down with scaled time.
 	/// </summary>
 	public float Timer;
+	int startPoints;
 	public AudioClip CoinClip;
 	AudioSource audio;
 	Animator anim;
@@ -49,6 +50,7 @@ public class CollectionManager : MonoBehaviour
 		Time.timeScale = 1f;
 		// Shows the stored total, which reads as 0 when the key is missing.
 		Earnings.text = PlayerPrefs.GetInt ("Points").ToString ();
+		startPoints = PlayerPrefs.GetInt ("Points");
 		anim = GetComponent<Animator>();
 		audio = GetComponent<AudioSource>();
 		audio.clip = CoinClip;
@@ -57,10 +59,10 @@ public class CollectionManager : MonoBehaviour
 	void Update()
 	{
 		Timer -= Time.deltaTime;
-		// Example: a Timer of 75.6 gives minutes 75/60 = 1 and seconds 15.6 rounded to "16", which
-		// shows as "1:16". Seconds are not zero-padded, so 65.2 shows as "1:5".
+		// Example: a Timer of 75.6 gives minutes 75/60 = 1 and seconds 75 % 60 = "15", which
+		// shows as "1:15". Seconds are not zero-padded, so 65.2 shows as "1:5".
 		string minutes = ((int)Timer / 60).ToString();
-		string seconds = (Timer % 60).ToString("f0");
+		string seconds = ((int)Timer % 60).ToString();
 		// While time is frozen, deltaTime is 0, so Timer stays at 0 and later frames take the else
 		// branch, which shows "0:0".
 		if(Timer <= 0 && Gameover)
@@ -351,7 +353,7 @@ public class CollectionManager : MonoBehaviour
 	}
 	void ActiveTurtle()
 	{
-		snail.SetActive(true);
+		turtle.SetActive(true);
 	}
 	/// <summary>
 	/// Invoked 0.5 s after CatchFun sets InAction, which ends the catch animation state.
@@ -508,14 +510,14 @@ public class CollectionManager : MonoBehaviour
 		Time.timeScale = 1;
 	}
 	/// <summary>
-	/// Doubles the whole stored total, not just this round's catches: 300 becomes 600. Hiding every
+	/// Adds this round's catches once more: from 300 at the start, 360 becomes 420. Hiding every
 	/// TwoExBtn allows only one doubling from these buttons.
 	/// </summary>
 	public void TwoXEarning()
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
 			UnityAdsHelper.ShowAd ("rewardedVideo");
-			PlayerPrefs.SetInt ("Points", PlayerPrefs.GetInt ("Points") * 2);
+			PlayerPrefs.SetInt ("Points", PlayerPrefs.GetInt ("Points") * 2 - startPoints);
 			TimePanelEarnings.text = "Your Earnings: " + PlayerPrefs.GetInt ("Points").ToString ();
 			Earnings.text = PlayerPrefs.GetInt ("Points").ToString ();
 			for (int i = 0; i < TwoExBtn.Length; i++) {

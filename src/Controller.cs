@@ -176,8 +176,9 @@ public class Controller : MonoBehaviour {
 	bool IsGrounded () {
 	
 		// Counts as grounded when any collider lies within 0.15 units straight below the transform
-		// position. No layer mask is applied.
-		return Physics.Raycast (transform.position, -Vector3.up, 0.15f);
+		// position and the body is not rising, so a jump just begun is not pinned to the ground. No
+		// layer mask is applied.
+		return rBody.velocity.y <= 0 && Physics.Raycast (transform.position, -Vector3.up, 0.15f);
 	}
 
 	public void Jump()

@@ -171,8 +171,9 @@ public class Controller1 : MonoBehaviour {
 	
 	bool IsGrounded () {
 	
-		// Any collider within 0.15 units below the pivot counts as ground.
-		return Physics.Raycast (transform.position, -Vector3.up, 0.15f);
+		// Any collider within 0.15 units below the pivot counts as ground, unless the body is rising
+		// from a jump.
+		return rBody.velocity.y <= 0 && Physics.Raycast (transform.position, -Vector3.up, 0.15f);
 	}
 
 	public void Jump()

@@ -55,12 +55,14 @@ public class DestructionGameManager : MonoBehaviour
     /// use it so they react to the level just finished or skipped, not the one about to load.
     /// </summary>
     private int CurrentDestructionLevel;
+    int startPoints;
     void Start()
     {
         // Time.timeScale survives scene loads, so this clears any freeze or slowdown left by the
         // pause or skip panel of the previous run.
         Time.timeScale = 1;
         GamePlayEarnings.text = PlayerPrefs.GetInt("Points").ToString();
+        startPoints = PlayerPrefs.GetInt("Points");
         Instance = this;
         CurrentDestructionLevel = PlayerPrefs.GetInt("CurentDestructionLevel");
         questanim = QuestPanel.GetComponent<Animator>();
@@ -456,8 +458,7 @@ public class DestructionGameManager : MonoBehaviour
     /// <summary>
     /// Every path ends in the "Main Menu" scene; the branches only decide which mode flags are
     /// written first. Leaving level 2 sets "XpModeOn" only when "IsXpModeOn" was already 1. Leaving
-    /// level 6 writes "IsKillModeOn" first, so the check that follows passes and "KillModeOn" is
-    /// also written.
+    /// level 6 sets "KillModeOn" only when "IsKillModeOn" was already 1.
     /// </summary>
     public void Menu()
     {
@@ -483,7 +484,6 @@ public class DestructionGameManager : MonoBehaviour
         }
         else if (CurrentDestructionLevel == 6)
         {
-            PlayerPrefs.SetInt("IsKillModeOn", 1);
             if (PlayerPrefs.GetInt("IsKillModeOn") == 1)
             {
                 PlayerPrefs.SetInt("KillModeOn", 1);
@@ -508,13 +508,13 @@ public class DestructionGameManager : MonoBehaviour
             if (PlayerPrefs.GetInt("isAdsoff") == 0)
             {
             	UnityAdsHelper.ShowAd("rewardedVideo"); }
-            // At level 29 neither key changes. Below it, the unlocked key also rises by one
-            // whether or not the skipped level was the furthest unlocked one, unlike
+            // At level 29 neither key changes. Below it, the unlocked key rises to the new level
+            // only when the skipped level was the furthest unlocked one, as in
             // LevelCompletefunction.
             if (PlayerPrefs.GetInt("CurentDestructionLevel") < 29)
             {
                 PlayerPrefs.SetInt("CurentDestructionLevel", PlayerPrefs.GetInt("CurentDestructionLevel") + 1);
-                PlayerPrefs.SetInt("UnlockedDestructionLevel", PlayerPrefs.GetInt("UnlockedDestructionLevel") + 1);
+                PlayerPrefs.SetInt("UnlockedDestructionLevel", Mathf.Max(PlayerPrefs.GetInt("UnlockedDestructionLevel"), PlayerPrefs.GetInt("CurentDestructionLevel")));
             }
 
             Time.timeScale = 1;
@@ -619,8 +619,8 @@ public class DestructionGameManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Online only. The stored "Points" total is doubled as a whole, not just this level's reward:
-    /// 900 becomes 1800. The button is then hidden so this panel cannot double the total again.
+    /// Online only. This level's earnings are added once more: from 300 at the start, 900 becomes
+    /// 1500. The button is then hidden so this panel cannot double them again.
     /// </summary>
     public void TwoXEarning()
     {
@@ -628,7 +628,7 @@ public class DestructionGameManager : MonoBehaviour
         {
             UnityAdsHelper.ShowAd("rewardedVideo");
 
-            PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") * 2);
+            PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") * 2 - startPoints);
             Earnings.text = "Your Earnings: " + PlayerPrefs.GetInt("Points").ToString();
             GamePlayEarnings.text = PlayerPrefs.GetInt("Points").ToString();
             TwoExBtn.SetActive(false);
@@ -784,12 +784,14 @@ public class DestructionGameManager : MonoBehaviour
             QuestPanel.transform.GetChild(3).GetChild(0).gameObject.GetComponent<Text>().text = "1 / 1";
             ScratchPaths[3].gameObject.SetActive(false);
         }
-        // Slides the quest panel out and schedules LevelCompletefunction 3 s later in scaled time,
+        // Slides the quest panel out, hides the action button so the action is taken once, and
+        // schedules LevelCompletefunction 3 s later in scaled time,
         // so pausing during that window delays completion. The completion is scheduled on every
         // level, not only the scratch ones.
         questanim.SetBool("questout", true);
         questanim.SetBool("questin", false);
         questout = true;
+        CatActionBtn.SetActive(false);
         Invoke("LevelCompletefunction", 3f);
     }
 

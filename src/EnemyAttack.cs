@@ -24,9 +24,9 @@ public class EnemyAttack : MonoBehaviour {
 	float timer=0f;	
 	void OnTriggerStay(Collider col)
 	{
-		// The timer grows on every stay callback for any collider, so time spent by other
-		// colliders also counts toward the next hit.
-		timer += Time.deltaTime;
+		// The timer grows only while the player stays, so other colliders in the trigger do not
+		// bring the next hit sooner.
+		if (col.gameObject.tag == "Player") timer += Time.deltaTime;
 		// A tag not listed keeps the previous damage value, which is 0.01 at first.
 		if (transform.parent.tag == "squirrel") {
 			PlayerDamage = .022f;

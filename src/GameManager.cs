@@ -88,6 +88,7 @@ public class GameManager : MonoBehaviour
     {
         Time.timeScale = 1.0f;
         GamePlayEarnings.text  = PlayerPrefs.GetInt("Points").ToString();
+        startPoints = PlayerPrefs.GetInt("Points");
         audio = GetComponent<AudioSource>();
         audio.Play();
         AttackAudio = AttackButton.GetComponent<AudioSource>();
@@ -459,6 +460,7 @@ public class GameManager : MonoBehaviour
     }
     float Timer;
     int temp;
+    int startPoints;
     private void Update()
     {
 
@@ -566,7 +568,6 @@ public class GameManager : MonoBehaviour
         }
         else if (currentLevel == 6)
         {
-            PlayerPrefs.SetInt("IsKillModeOn", 1);
             if (PlayerPrefs.GetInt("IsKillModeOn") == 1)
             {
 
@@ -593,7 +594,7 @@ public class GameManager : MonoBehaviour
             if (PlayerPrefs.GetInt("CurentLevel") < 39)
             {
                 PlayerPrefs.SetInt("CurentLevel", PlayerPrefs.GetInt("CurentLevel") + 1);
-                PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
+                PlayerPrefs.SetInt("UnlockedLevel", Mathf.Max(PlayerPrefs.GetInt("UnlockedLevel"), PlayerPrefs.GetInt("CurentLevel")));
             }
             Time.timeScale = 1.0f;
             loading.SetActive(true);
@@ -696,7 +697,7 @@ public class GameManager : MonoBehaviour
         if(Application.internetReachability!=NetworkReachability.NotReachable)
         {
             UnityAdsHelper.ShowAd("rewardedVideo");
-            PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") * 2);
+            PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") * 2 - startPoints);
             Earnings.text = "Your Earnings: " + PlayerPrefs.GetInt("Points");
             GamePlayEarnings.text= PlayerPrefs.GetInt("Points").ToString();
             for (int i = 0; i < TwoExBtn.Length; i++)
@@ -1011,7 +1012,7 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 0;
         TimeCompletePanel.SetActive(true);
         TotalCoines.text = "Total Coins  :" + PlayerPrefs.GetInt("coinCounter").ToString();
-        EarningCoines.text = " Earning : " + PlayerPrefs.GetInt("coinCounter") * 10;
+        EarningCoines.text = " Earning : " + PlayerPrefs.GetInt("coinCounter") * 10 * 2;
         PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") + PlayerPrefs.GetInt("coinCounter") * 10 * 2);
         if (PlayerPrefs.GetInt("Points") >= 500)
         {
@@ -1039,7 +1040,7 @@ public class GameManager : MonoBehaviour
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
             UnityAdsHelper.ShowAd("rewardedVideo");
-            EarningCoines.text = " Earning : " + (PlayerPrefs.GetInt("coinCounter") * 10 * 2);
+            EarningCoines.text = " Earning : " + (PlayerPrefs.GetInt("coinCounter") * 10 * 2 * 2);
             PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") + PlayerPrefs.GetInt("coinCounter") * 10 * 2);
             TowXButton.SetActive(false);
         }
@@ -1092,7 +1093,8 @@ public class GameManager : MonoBehaviour
         {
             UnityAdsHelper.ShowAd("rewardedVideo");
             killModeTwoXXX.SetActive(false);
-            killModeEarning.text = (PlayerPrefs.GetInt("Points") * 2).ToString();
+            PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") * 2 - startPoints);
+            killModeEarning.text = PlayerPrefs.GetInt("Points").ToString();
         }
     }
 

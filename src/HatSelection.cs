@@ -80,7 +80,7 @@ public class HatSelection : MonoBehaviour {
     public void RightBtnFun()
     {
         HatIndex += 1;
-        if (HatIndex == 9)
+        if (HatIndex >= 9)
         {
             Rightbtn.SetActive(false);
         }
@@ -220,6 +220,9 @@ public class HatSelection : MonoBehaviour {
         }
         Hats[i].SetActive(true);
         HatIndex = i;
+        // The arrows follow the jump as they follow a step: none left of 0, none right from 9 on.
+        Leftbtn.SetActive(HatIndex > 0);
+        Rightbtn.SetActive(HatIndex < 9);
         ChangeHats();
     }
 }

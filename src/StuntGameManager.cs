@@ -61,15 +61,15 @@ public class StuntGameManager : MonoBehaviour
 	public Animator questanim;
 	Animator questanimtoturial;
     /// <summary>
-    /// True while the countdown can still trigger a time-up. Update clears it on expiry and
-    /// ExtraTimeYes sets it again, so the expiry branch runs once per expiry.
+    /// True while the countdown can still trigger a time-up. Update clears it on expiry, a win
+    /// clears it for good, and ExtraTimeYes sets it again, so the expiry branch runs once per expiry.
     /// </summary>
     public bool Gameover = true, questout;
     /// <summary>
     /// Seconds remaining, reduced by scaled time, so the countdown stops while timeScale is 0.
     /// </summary>
     public float Timer;
-    int temp;
+    int temp, startPoints;
     public bool ExtraTimeOver, extraTime;
 
     public void Awake()
@@ -87,6 +87,7 @@ public class StuntGameManager : MonoBehaviour
     {
         Time.timeScale = 1;
         GamePlayEarnings.text = PlayerPrefs.GetInt("Points").ToString();
+        startPoints = PlayerPrefs.GetInt("Points");
         audio = GetComponent<AudioSource>();
         audio.Play();
         AudioListener.volume = 1;
@@ -273,10 +274,10 @@ public class StuntGameManager : MonoBehaviour
     void Update()
 	{
 		Timer = Timer - Time.deltaTime;
-		// With Timer at 75.4, the cast gives 1 minute and 75.4 % 60 rounds to 15, so the text
-		// shows 1:15. Seconds are not zero-padded, so 65 seconds shows 1:5.
+		// With Timer at 75.4, the cast gives 1 minute and 75 % 60 gives 15, so the text shows
+		// 1:15. Seconds are not zero-padded, so 65 seconds shows 1:5.
 		string minutes = ((int)Timer / 60).ToString();
-		string seconds = (Timer % 60).ToString("f0");
+		string seconds = ((int)Timer % 60).ToString();
 		// Runs once per expiry because Gameover is cleared here. ExtraTimeFunction then chooses
 		// between the offer and the final time-up panel.
 		if (Timer <= 0 && Gameover)
@@ -338,7 +339,6 @@ public class StuntGameManager : MonoBehaviour
 				StartCoroutine(Loading ("Main Menu"));
 			}
 		} else if (currentLevel == 6) {
-            PlayerPrefs.SetInt("IsKillModeOn", 1);
             if (PlayerPrefs.GetInt ("IsKillModeOn") == 1) {
 				PlayerPrefs.SetInt ("KillModeOn", 1);
 				StartCoroutine(Loading ("Main Menu"));
@@ -349,8 +349,8 @@ public class StuntGameManager : MonoBehaviour
 	}
 	public void SkipYes()
 	{
-        // Offline, the whole skip does nothing. Online, the saved level and the unlocked count
-        // advance together unless the saved level is already 19.
+        // Offline, the whole skip does nothing. Online, the saved level advances unless it is
+        // already 19, and the unlocked count rises to it when it was lower.
         if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
             if (PlayerPrefs.GetInt("isAdsoff") == 0)
@@ -360,7 +360,7 @@ public class StuntGameManager : MonoBehaviour
 				if (PlayerPrefs.GetInt("CurrentStuntLevel") < 19)
 				{
 					PlayerPrefs.SetInt("CurrentStuntLevel", PlayerPrefs.GetInt("CurrentStuntLevel") + 1);
-					PlayerPrefs.SetInt("UnlockedStuntLevel", PlayerPrefs.GetInt("UnlockedStuntLevel") + 1);
+					PlayerPrefs.SetInt("UnlockedStuntLevel", Mathf.Max(PlayerPrefs.GetInt("UnlockedStuntLevel"), PlayerPrefs.GetInt("CurrentStuntLevel")));
 				}
 
                 Time.timeScale = 1;
@@ -462,9 +462,8 @@ public class StuntGameManager : MonoBehaviour
 		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
             UnityAdsHelper.ShowAd("rewardedVideo");
-            // Doubles the whole stored total, not just this level's reward: 900 points become
-            // 1800.
-            PlayerPrefs.SetInt ("Points", PlayerPrefs.GetInt ("Points") * 2);
+            // Adds this run's earnings once more: from 300 at the start, 600 becomes 900.
+            PlayerPrefs.SetInt ("Points", PlayerPrefs.GetInt ("Points") * 2 - startPoints);
 			TimeUpEarning.text = "Your Earnings: " + PlayerPrefs.GetInt ("Points").ToString ();
 			GameWinEarnings.text = "Your Earnings: " + PlayerPrefs.GetInt ("Points").ToString ();
             GamePlayEarnings.text = PlayerPrefs.GetInt("Points").ToString();
@@ -508,6 +507,8 @@ public class StuntGameManager : MonoBehaviour
 			PlayerPrefs.SetInt ("IsKillModeOn", 1);
 		}
 		levelUpPanel.SetActive (true);
+		// A win ends the countdown, so no time-up follows the win panel.
+		Gameover = false;
 		TimeUpEarning.text = "Your Earnings: " + PlayerPrefs.GetInt ("Points").ToString ();
 		GameWinEarnings.text = "Your Earnings: " + PlayerPrefs.GetInt ("Points").ToString ();
         GamePlayEarnings.text = PlayerPrefs.GetInt("Points").ToString();

@@ -65,7 +65,7 @@ public class CareerTests : EngineTest
             "SquirrelCollectImg snakeCollectImg lobsterCollectImg rabbitCollectImg frogCollectImg turtleCollectImg " +
             "nutsCollectImg cheeseCollectImg appleCollectImg").Split(' '))
             Set(f, Obj(f, ui, active: false));
-        foreach (string f in "TimerObj RunBtn skipbtn nextbtn Modeminimap ModeAnimal animals jungle Coines ModePlayer housecave housejungle".Split(' '))
+        foreach (string f in "TimerObj RunBtn skipbtn nextbtn Modeminimap ModeAnimal animals jungle Coines ModePlayer housecave housejungle killModeTwoXXX".Split(' '))
             Set(f, Obj(f, root));
         foreach (string f in "GamePlayEarnings timertxt questText Earnings TotalCoines EarningCoines killModeEarning".Split(' '))
             Set(f, Label(f, ui));
@@ -245,9 +245,12 @@ public class CareerTests : EngineTest
         Assert.Equal(10, body.velocity.y);
         Assert.True(anim.GetBool("IsJumping"));
         Engine.Frame(0.02f);
+        // The idle cat still stands within the grounded ray, yet its jump goes on.
+        float rising = body.velocity.y;
+        Assert.True(rising > 0);
         cat.transform.position += new Vector3(0, 5, 0);
         gm.CatJump();
-        Assert.Equal(0, body.velocity.y);
+        Assert.Equal(rising, body.velocity.y);
         gm.CatRun();
         gm.CatJump();
         Assert.Equal(10, body.velocity.y);
@@ -282,6 +285,8 @@ public class CareerTests : EngineTest
     {
         PlayerPrefs.SetInt("Points", 1000);
         Open(0, 2, "mouse");
+        // A duck the claws touch on the way is not the rat they kill.
+        GameObject duck = Trigger("Duck", "duck", gm.levels.GetChild(2).gameObject, 0, 1.5f);
         Assert.Equal("Find And Kill The Rat", gm.questText.text);
         AttackUntilDead();
         Assert.Equal(1050, Pref("Points"));
@@ -290,6 +295,7 @@ public class CareerTests : EngineTest
 
         Engine.Run(6.1f);
         Assert.True(animal == null);
+        Assert.True(duck != null);
         Assert.Equal("1/1", gm.QuestPanel.transform.GetChild(2).GetChild(0).GetComponent<Text>().text);
         Assert.True(gm.levelUpPanel.activeSelf);
         Assert.Equal(1350, Pref("Points"));
@@ -310,19 +316,13 @@ public class CareerTests : EngineTest
     {
         PlayerPrefs.SetInt("Points", 0);
         Open(0, 0);
-        GameObject cheese = Trigger("Cheese", null, gm.levels.GetChild(0).gameObject, 0, 2);
-        cheese.AddComponent<CheeseCount>();
-        WalkUntil(() => !cheese.activeSelf);
-        // Nothing in the game shows a counted cheese again; the host does, a frame later.
-        for (int i = 1; i < 13; i++)
-        {
-            Assert.False(gm.levelUpPanel.activeSelf);
-            Engine.Frame(0.02f);
-            cheese.SetActive(true);
-            Engine.Frame(0.02f);
-            Assert.False(cheese.activeSelf);
-        }
-        Assert.True(gm.levelUpPanel.activeSelf);
+        GameObject[] cheeses = new GameObject[13];
+        for (int i = 0; i < 13; i++)
+            (cheeses[i] = Trigger("Cheese", null, gm.levels.GetChild(0).gameObject, 0, i < 12 ? 2 : 4)).AddComponent<CheeseCount>();
+        WalkUntil(() => !cheeses[11].activeSelf);
+        Assert.False(gm.levelUpPanel.activeSelf);
+        WalkUntil(() => gm.levelUpPanel.activeSelf);
+        Assert.All(cheeses, c => Assert.False(c.activeSelf));
         Assert.Equal(300, Pref("Points"));
         NoErrors();
     }
@@ -332,6 +332,9 @@ public class CareerTests : EngineTest
     {
         PlayerPrefs.SetInt("Points", 1000);
         Open(0, 6, "spider");
+        gm.Menu();
+        Assert.Equal(0, Pref("IsKillModeOn"));
+        Assert.Equal(0, Pref("KillModeOn"));
         gm.LevelCompletefunction();
         Assert.Equal(1, Pref("IsKillModeOn"));
         Assert.Equal(0, Pref("IsXpModeOn"));
@@ -388,7 +391,7 @@ public class CareerTests : EngineTest
         RunUntil(() => gm.PlayerFill.fillAmount < 1, 1);
         Assert.Equal(1 - 0.022f, gm.PlayerFill.fillAmount, 4);
 
-        RunUntil(() => gm.HealthAutoRefillPanel.activeSelf, 20);
+        RunUntil(() => gm.HealthAutoRefillPanel.activeSelf, 25);
         Assert.Equal(GameObject.Find("SavePoint").transform.position, cat.transform.position);
         RunUntil(() => gm.ExtraTimePanel.activeSelf, 5);
         Assert.Equal(0, gm.PlayerFill.fillAmount);
@@ -546,6 +549,20 @@ public class CareerTests : EngineTest
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(" Earning : 1050", gm.killModeEarning.text);
         Assert.True(gm.rewardedPanel.activeSelf);
+        gm.killModeTwo();
+        Assert.Equal(1100, Pref("Points"));
+        Assert.Equal("1100", gm.killModeEarning.text);
+        NoErrors();
+    }
+
+    [Fact]
+    public void KillMode_SpiderAtAWayPoint_HeadsForTheNext()
+    {
+        Open(1, 0, "spider");
+        Trigger("Way", "WayPoint", gm.ModeAnimal, 0, 3).AddComponent<Rigidbody>();
+        Engine.Frame(0.02f);
+        Assert.True(animal.GetComponent<Animator>().GetBool("enemyMove"));
+        Assert.Contains(animal.GetComponent<AnimalAI>().Target.gameObject, gm.ModeSpiderWaypoints);
         NoErrors();
     }
 
@@ -576,7 +593,7 @@ public class CareerTests : EngineTest
         Assert.InRange(Time.time - extra, 29.8f, 30.2f);
         Assert.False(gm.extrTimeaPanel.activeSelf);
         Assert.Equal("Total Coins  :2", gm.TotalCoines.text);
-        Assert.Equal(" Earning : 20", gm.EarningCoines.text);
+        Assert.Equal(" Earning : 40", gm.EarningCoines.text);
         Assert.Equal(140, Pref("Points"));
         NoErrors();
     }

@@ -72,9 +72,10 @@ public class MenuButtonsTests : ModesTest
         Assert.True(gm.levelUpPanel.activeSelf && gm.rewardedPanel.activeSelf);
         Assert.False(gm.RateUs3.activeSelf);
         Assert.Equal(1f, Time.timeScale);
+        Press(gm.LevelCompletefunction);
         Press(gm.TwoXEarning);
-        Assert.Equal(2000, PlayerPrefs.GetInt("Points"));
-        Assert.Equal("Your Earnings: 2000", gm.Earnings.text);
+        Assert.Equal(1600, PlayerPrefs.GetInt("Points"));
+        Assert.Equal("Your Earnings: 1600", gm.Earnings.text);
         Assert.False(gm.TwoExBtn[0].activeSelf);
         Press(gm.RewardedPanelClose);
         Assert.False(gm.rewardedPanel.activeSelf);
@@ -91,7 +92,7 @@ public class MenuButtonsTests : ModesTest
         Assert.False(gm);
         Assert.Equal("Game Play", Scene());
         Assert.Equal(7, PlayerPrefs.GetInt("CurentLevel"));
-        Assert.Equal(1, PlayerPrefs.GetInt("UnlockedLevel"));
+        Assert.Equal(7, PlayerPrefs.GetInt("UnlockedLevel"));
         NoErrors();
     }
 
@@ -115,13 +116,19 @@ public class MenuButtonsTests : ModesTest
         Press(gm.RateusStuff);
         Assert.True(gm.levelUpPanel.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("IsKillModeOn"));
+        // Time that runs out behind the win panel offers no extra time.
+        gm.Timer = 0.01f;
+        Engine.Frame(0.02f);
+        Assert.False(gm.ExtraTimePanel.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        Press(gm.LevelCompletefunction);
         Online(false);
         Press(gm.TwoXEarning);
-        Assert.Equal(300, PlayerPrefs.GetInt("Points"));
+        Assert.Equal(600, PlayerPrefs.GetInt("Points"));
         Online(true);
         Press(gm.TwoXEarning);
-        Assert.Equal(600, PlayerPrefs.GetInt("Points"));
-        Assert.Equal("Your Earnings: 600", gm.GameWinEarnings.text);
+        Assert.Equal(900, PlayerPrefs.GetInt("Points"));
+        Assert.Equal("Your Earnings: 900", gm.GameWinEarnings.text);
         Assert.False(gm.TwoExBtn[0].activeSelf || gm.TwoExBtn[1].activeSelf);
         Press(gm.Menu);
         Assert.False(gm.myplayer.activeSelf);
@@ -132,6 +139,15 @@ public class MenuButtonsTests : ModesTest
         Assert.Equal("CatStuntGame", Scene());
         Engine.Run(0.2f);
         Assert.Equal("Main Menu", Scene());
+
+        // Leaving level 6 unfinished earns no kill mode.
+        PlayerPrefs.SetInt("IsKillModeOn", 0);
+        PlayerPrefs.SetInt("KillModeOn", 0);
+        gm = Stunt(6);
+        Play();
+        Press(gm.Menu);
+        Assert.Equal(0, PlayerPrefs.GetInt("IsKillModeOn"));
+        Assert.Equal(0, PlayerPrefs.GetInt("KillModeOn"));
         NoErrors();
     }
 
@@ -145,9 +161,10 @@ public class MenuButtonsTests : ModesTest
         OpenClose(gm.Pause, gm.Resume, gm.PausePanel);
         OpenClose(gm.SkipOpen, gm.SkipClose, gm.skipPanel, 0.001f);
         QuestToggle(() => gm.questout, gm.QuestBtn, gm.questanim);
+        Press(gm.LevelCompletefunction);
         Press(gm.TwoXEarning);
-        Assert.Equal(800, PlayerPrefs.GetInt("Points"));
-        Assert.Equal("800", gm.GamePlayEarnings.text);
+        Assert.Equal(1000, PlayerPrefs.GetInt("Points"));
+        Assert.Equal("1000", gm.GamePlayEarnings.text);
         Assert.False(gm.TwoExBtn.activeSelf);
         Press(gm.RewardedHatSelection);
         Engine.Frame(0.02f);
@@ -171,9 +188,12 @@ public class MenuButtonsTests : ModesTest
         CollectionManager gm = Pool(60);
         Play();
         OpenClose(gm.Pause, gm.Resume, gm.PausePanel);
+        gm.mouse.transform.position = Vector3.zero;
+        Engine.Frame(0.02f);
+        Press(gm.CatchFun);
         Press(gm.TwoXEarning);
-        Assert.Equal(200, PlayerPrefs.GetInt("Points"));
-        Assert.Equal("200", gm.Earnings.text);
+        Assert.Equal(140, PlayerPrefs.GetInt("Points"));
+        Assert.Equal("140", gm.Earnings.text);
         Assert.False(gm.TwoExBtn[0].activeSelf);
         Press(gm.RewardedRoomDesign);
         Engine.Frame(0.02f);

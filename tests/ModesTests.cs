@@ -34,9 +34,13 @@ public class ModesTests : ModesTest
         Assert.Equal(180f, cat.transform.position.x);
         Walk(1);
         Assert.True(gm.CatActionBtn.activeSelf);
+        Body(Go("Ground"), cat.transform.position + new Vector3(0, -0.55f, 0));
         Press(gm.CatJump);
         Assert.Equal(5f, cat.GetComponent<Rigidbody>().velocity.y);
+        Engine.Frame(0.02f);
+        Assert.True(cat.GetComponent<Rigidbody>().velocity.y > 0);
         Press(gm.CatAction);
+        Assert.False(gm.CatActionBtn.activeSelf);
         Assert.True(cat.GetComponent<Animator>().GetBool("IsDigging") && cat.GetComponent<AudioSource>().isPlaying);
         Assert.True(gm.Cameras[3].activeSelf);
         Assert.False(Kid(cat, 2).activeSelf || gm.ScratchPaths[3].activeSelf);
@@ -127,7 +131,7 @@ public class ModesTests : ModesTest
         Spot(level, 5.5f, "Net");
         Play();
         Assert.Equal("Reach Finish Point Without Falling on Net", gm.questText.text);
-        Engine.Run(1);
+        Engine.Run(0.9f);
         Assert.Equal("1:29", gm.timertxt.text);
         Walk(1);
         Assert.Equal(1, gm.HurdlePoints);
@@ -212,7 +216,7 @@ public class ModesTests : ModesTest
     {
         CollectionManager gm = Pool(30);
         Play();
-        Engine.Run(1);
+        Engine.Run(0.9f);
         Assert.Equal("0:29", gm.timertxt.text);
         Press(gm.CatchFun);
         Assert.Equal(0, PlayerPrefs.GetInt("Points"));

@@ -202,6 +202,13 @@ public class ShopTests : EngineTest
         Assert.Equal(1, hats.Hats.Count(h => h.activeSelf));
         Assert.True(hats.Hats[1].activeSelf && hats.HatLockImg.activeSelf && hats.Leftbtn.activeSelf);
         Assert.Equal("50", hats.HatPrice.text);
+        // A direct pick sets the arrows as the steps do.
+        hats.HatButtonFun(12);
+        Assert.False(hats.Rightbtn.activeSelf);
+        hats.HatButtonFun(0);
+        Assert.False(hats.Leftbtn.activeSelf);
+        Assert.True(hats.Rightbtn.activeSelf);
+        hats.HatButtonFun(1);
 
         hats.SelectBtnFun();
         Assert.Equal(30, Points());
