@@ -1,4 +1,4 @@
-// Jobs 8, 9, 10, 12 and 13: the "Game Play" scene with GameManager in career (Mode 0), kill (1)
+// The "Game Play" scene with GameManager in career (Mode 0), kill (1)
 // and XP (2) mode, played through the cat's Controller and Attack and the animals' AnimalAI and
 // EnemyAttack. The scene is built each time "Game Play" loads, for the saved mode and level.
 using System;

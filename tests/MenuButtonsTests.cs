@@ -1,4 +1,4 @@
-// Job 11: the in-level menu buttons of the four level managers, one test per manager.
+// The in-level menu buttons of the four level managers, one test per manager.
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Jobs 1, 2 and 7: the main menu, mode selection and career level selection.
+// The main menu, mode selection and career level selection.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;

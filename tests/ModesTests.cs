@@ -1,4 +1,4 @@
-// Jobs 14, 15 and 18: destruction levels, stunt levels and the pool mini game, played from their start.
+// Destruction levels, stunt levels and the pool mini game, played from their start.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 3 to 6: the cat shop, the hat shop beside it, the room-decor shop and the decor shown in the cat shop.
+// The cat shop, the hat shop beside it, the room-decor shop and the decor shown in the cat shop.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
