@@ -23,22 +23,22 @@ public class AdMobEventHandler : MonoBehaviour
     {
         _AdmobInterstitialAd = new InterstitialAd(_VGAdsIdScript._AdmobAndroidIntersetialID);
         //event handlers for Admob interstitial ad
-        this._AdmobInterstitialAd.OnAdClosed += new EventHandler<System.EventArgs>(this._AdmobInterstitialAd_OnAdClosed);
-        this._AdmobInterstitialAd.OnAdFailedToLoad += new EventHandler<AdFailedToLoadEventArgs>(this._AdmobInterstitialAd_OnAdFailedToLoad);
-        this._AdmobInterstitialAd.OnAdLeavingApplication += new EventHandler<System.EventArgs>(this._AdmobInterstitialAd_OnAdLeavingApplication);
-        this._AdmobInterstitialAd.OnAdLoaded += new EventHandler<System.EventArgs>(this._AdmobInterstitialAd_OnAdLoaded);
-        this._AdmobInterstitialAd.OnAdOpening += new EventHandler<System.EventArgs>(this._AdmobInterstitialAd_OnAdOpening);
+        this._AdmobInterstitialAd.OnAdClosed += this._AdmobInterstitialAd_OnAdClosed;
+        this._AdmobInterstitialAd.OnAdFailedToLoad += this._AdmobInterstitialAd_OnAdFailedToLoad;
+        this._AdmobInterstitialAd.OnAdLeavingApplication += this._AdmobInterstitialAd_OnAdLeavingApplication;
+        this._AdmobInterstitialAd.OnAdLoaded += this._AdmobInterstitialAd_OnAdLoaded;
+        this._AdmobInterstitialAd.OnAdOpening += this._AdmobInterstitialAd_OnAdOpening;
     }
 
     void OnDisable()
     {
         _AdmobInterstitialAd = new InterstitialAd(_VGAdsIdScript._AdmobAndroidIntersetialID);
         //event handlers for Admob interstitial ad
-        this._AdmobInterstitialAd.OnAdClosed -= new EventHandler<System.EventArgs>(this._AdmobInterstitialAd_OnAdClosed);
-        this._AdmobInterstitialAd.OnAdFailedToLoad -= new EventHandler<AdFailedToLoadEventArgs>(this._AdmobInterstitialAd_OnAdFailedToLoad);
-        this._AdmobInterstitialAd.OnAdLeavingApplication -= new EventHandler<System.EventArgs>(this._AdmobInterstitialAd_OnAdLeavingApplication);
-        this._AdmobInterstitialAd.OnAdLoaded -= new EventHandler<System.EventArgs>(this._AdmobInterstitialAd_OnAdLoaded);
-        this._AdmobInterstitialAd.OnAdOpening -= new EventHandler<System.EventArgs>(this._AdmobInterstitialAd_OnAdOpening);
+        this._AdmobInterstitialAd.OnAdClosed -= this._AdmobInterstitialAd_OnAdClosed;
+        this._AdmobInterstitialAd.OnAdFailedToLoad -= this._AdmobInterstitialAd_OnAdFailedToLoad;
+        this._AdmobInterstitialAd.OnAdLeavingApplication -= this._AdmobInterstitialAd_OnAdLeavingApplication;
+        this._AdmobInterstitialAd.OnAdLoaded -= this._AdmobInterstitialAd_OnAdLoaded;
+        this._AdmobInterstitialAd.OnAdOpening -= this._AdmobInterstitialAd_OnAdOpening;
     }
 
 

@@ -261,7 +261,7 @@ public class Attack : MonoBehaviour
                 turtleDeadcount++;
                 GameManager.Instance.turtleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(12).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(12).GetChild(0).GetComponent<Text>().text = turtleDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(12).GetChild(0).GetComponent<Text>().text = turtleDeadcount.ToString() + "/1";
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
@@ -276,7 +276,7 @@ public class Attack : MonoBehaviour
                 turtleDeadcount++;
                 GameManager.Instance.turtleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(12).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(12).GetChild(0).GetComponent<Text>().text = turtleDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(12).GetChild(0).GetComponent<Text>().text = turtleDeadcount.ToString() + "/1";
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
@@ -291,7 +291,7 @@ public class Attack : MonoBehaviour
                 turtleDeadcount++;
                 GameManager.Instance.turtleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(12).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(12).GetChild(0).GetComponent<Text>().text = turtleDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(12).GetChild(0).GetComponent<Text>().text = turtleDeadcount.ToString() + "/1";
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
@@ -321,7 +321,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.SquirrelCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(7).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(7).GetChild(0).GetComponent<Text>().text = squirrelDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(7).GetChild(0).GetComponent<Text>().text = squirrelDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -338,7 +338,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.SquirrelCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(7).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(7).GetChild(0).GetComponent<Text>().text = squirrelDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(7).GetChild(0).GetComponent<Text>().text = squirrelDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -355,7 +355,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.SquirrelCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(7).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(7).GetChild(0).GetComponent<Text>().text = squirrelDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(7).GetChild(0).GetComponent<Text>().text = squirrelDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -372,7 +372,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.SquirrelCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(7).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(7).GetChild(0).GetComponent<Text>().text = squirrelDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(7).GetChild(0).GetComponent<Text>().text = squirrelDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -389,7 +389,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.SquirrelCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(7).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(7).GetChild(0).GetComponent<Text>().text = squirrelDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(7).GetChild(0).GetComponent<Text>().text = squirrelDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -416,7 +416,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.frogCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(11).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(11).GetChild(0).GetComponent<Text>().text = frogDeadcount.ToString() + "/2".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(11).GetChild(0).GetComponent<Text>().text = frogDeadcount.ToString() + "/2";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("frog1");
@@ -434,7 +434,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.frogCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(11).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(11).GetChild(0).GetComponent<Text>().text = frogDeadcount.ToString() + "/2".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(11).GetChild(0).GetComponent<Text>().text = frogDeadcount.ToString() + "/2";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("frog1");
@@ -452,7 +452,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.frogCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(11).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(11).GetChild(0).GetComponent<Text>().text = frogDeadcount.ToString() + "/2".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(11).GetChild(0).GetComponent<Text>().text = frogDeadcount.ToString() + "/2";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("frog1");
@@ -479,7 +479,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");
@@ -498,7 +498,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");
@@ -517,7 +517,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");
@@ -536,7 +536,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");
@@ -555,7 +555,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");
@@ -574,7 +574,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");
@@ -604,7 +604,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.moueCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(2).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = mouseDeadcount.ToString() + "/2".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = mouseDeadcount.ToString() + "/2";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("Mouse1");
@@ -622,7 +622,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.moueCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(2).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = mouseDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = mouseDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -649,7 +649,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.snakeCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(8).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(8).GetChild(0).GetComponent<Text>().text = snakeDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(8).GetChild(0).GetComponent<Text>().text = snakeDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -666,7 +666,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.snakeCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(8).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(8).GetChild(0).GetComponent<Text>().text = snakeDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(8).GetChild(0).GetComponent<Text>().text = snakeDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -683,7 +683,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.snakeCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(8).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(8).GetChild(0).GetComponent<Text>().text = snakeDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(8).GetChild(0).GetComponent<Text>().text = snakeDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -708,7 +708,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.chickenCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(3).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(3).GetChild(0).GetComponent<Text>().text = chickenDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(3).GetChild(0).GetComponent<Text>().text = chickenDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -725,7 +725,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.chickenCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(3).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(3).GetChild(0).GetComponent<Text>().text = chickenDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(3).GetChild(0).GetComponent<Text>().text = chickenDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -742,7 +742,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.chickenCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(3).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(3).GetChild(0).GetComponent<Text>().text = chickenDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(3).GetChild(0).GetComponent<Text>().text = chickenDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("eagle");
@@ -761,7 +761,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.chickenCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(3).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(3).GetChild(0).GetComponent<Text>().text = chickenDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(3).GetChild(0).GetComponent<Text>().text = chickenDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("eagle");
@@ -780,7 +780,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.chickenCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(3).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(3).GetChild(0).GetComponent<Text>().text = chickenDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(3).GetChild(0).GetComponent<Text>().text = chickenDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("eagle");
@@ -810,7 +810,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.duckCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(4).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(4).GetChild(0).GetComponent<Text>().text = DuckDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(4).GetChild(0).GetComponent<Text>().text = DuckDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -827,7 +827,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.duckCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(4).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(4).GetChild(0).GetComponent<Text>().text = DuckDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(4).GetChild(0).GetComponent<Text>().text = DuckDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -854,7 +854,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.eagleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -871,7 +871,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.eagleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -888,7 +888,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.eagleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -905,7 +905,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.eagleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -922,7 +922,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.eagleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("chicken");
@@ -941,7 +941,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.eagleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("chicken");
@@ -960,7 +960,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.eagleCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(5).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(5).GetChild(0).GetComponent<Text>().text = EagleDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("chicken");
@@ -988,7 +988,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.spiderCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(6).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -1005,7 +1005,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.spiderCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(6).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -1022,7 +1022,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.spiderCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(6).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -1039,7 +1039,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.spiderCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(6).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("lobster");
@@ -1061,7 +1061,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.spiderCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(6).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("lobster");
@@ -1083,7 +1083,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.spiderCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(6).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("lobster");
@@ -1105,7 +1105,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.spiderCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(6).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("lobster");
@@ -1127,7 +1127,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.spiderCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(6).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("lobster");
@@ -1149,7 +1149,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.spiderCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(6).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(6).GetChild(0).GetComponent<Text>().text = spiderDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target = GameObject.FindGameObjectWithTag("lobster");
@@ -1181,7 +1181,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.rabbitCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(10).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(10).GetChild(0).GetComponent<Text>().text = rabbitDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(10).GetChild(0).GetComponent<Text>().text = rabbitDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -1198,7 +1198,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.rabbitCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(10).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(10).GetChild(0).GetComponent<Text>().text = rabbitDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(10).GetChild(0).GetComponent<Text>().text = rabbitDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
@@ -1215,7 +1215,7 @@ public class Attack : MonoBehaviour
                 GameManager.Instance.questout = true;
                 GameManager.Instance.rabbitCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(10).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(10).GetChild(0).GetComponent<Text>().text = rabbitDeadcount.ToString() + "/1".ToString();
+                GameManager.Instance.QuestPanel.transform.GetChild(10).GetChild(0).GetComponent<Text>().text = rabbitDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Invoke("HealthAnimFalse", 1f);
