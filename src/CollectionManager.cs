@@ -81,8 +81,7 @@ public class CollectionManager : MonoBehaviour
 			// Nothing sets the colour back, so the text stays red even after extra time is added.
 			if(Timer < 10)
 			{
-				Text currenttext = timertxt.GetComponent<Text>();
-				currenttext.color = Color.red;
+				timertxt.color = Color.red;
 			}
 			timertxt.text = minutes + ":" + seconds;
 		}
@@ -464,7 +463,7 @@ public class CollectionManager : MonoBehaviour
 			Earnings.text = PlayerPrefs.GetInt ("Points").ToString ();
 			TimePanelEarnings.text = "Your Earnings: " + PlayerPrefs.GetInt ("Points").ToString ();
 			TimeCompletePanel.SetActive(true);
-			timertxt.gameObject.GetComponent<Text>().enabled = false;
+			timertxt.enabled = false;
 			if (PlayerPrefs.GetInt ("Points") >= 500 && !PlayerPrefs.HasKey ("RewardedPanelActive")) {
 				rewardedPanel.SetActive (true);
 				PlayerPrefs.SetInt ("RewardedPanelActive", 1);
@@ -496,7 +495,7 @@ public class CollectionManager : MonoBehaviour
 		Earnings.text = PlayerPrefs.GetInt ("Points").ToString ();
 		TimePanelEarnings.text = "Your Earnings: " + PlayerPrefs.GetInt ("Points").ToString ();
 		TimeCompletePanel.SetActive(true);
-		timertxt.gameObject.GetComponent<Text>().enabled = false;
+		timertxt.enabled = false;
 		if (PlayerPrefs.GetInt ("Points") >= 500 && !PlayerPrefs.HasKey ("RewardedPanelActive")) {
 			rewardedPanel.SetActive (true);
 			PlayerPrefs.SetInt ("RewardedPanelActive", 1);

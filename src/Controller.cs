@@ -347,7 +347,7 @@ void OnTriggerEnter(Collider col)
 			col.gameObject.SetActive (false);
 			StuntGameManager.Instance.LevelCompletefunction ();
 			StuntGameManager.Instance.Timer = StuntGameManager.Instance.Timer + 500;
-			StuntGameManager.Instance.timertxt.GetComponent<Text> ().color = Color.clear;
+			StuntGameManager.Instance.timertxt.color = Color.clear;
 		
 		}
 

@@ -399,8 +399,7 @@ public class DestructionGameManager : MonoBehaviour
 
         // The stored index is zero-based and the analytics label is one-based: a stored 0 logs
         // "Current Destruction Level :1".
-        int level = PlayerPrefs.GetInt("CurentDestructionLevel") + 1;
-        GoogleAnalyticsV4.instance.LogScreen("Current Destruction Level :" + level);
+        GoogleAnalyticsV4.instance.LogScreen("Current Destruction Level :" + (PlayerPrefs.GetInt("CurentDestructionLevel") + 1));
 
     }
 
@@ -559,8 +558,7 @@ public class DestructionGameManager : MonoBehaviour
             }
             // Reads the key after the increment. Skipping stored level 4 stores 5 and logs
             // "Destruction Level :6Skipped", with no space before the suffix.
-            int level = PlayerPrefs.GetInt("CurentDestructionLevel") + 1;
-            GoogleAnalyticsV4.instance.LogScreen("Destruction Level :" + level + "Skipped");
+            GoogleAnalyticsV4.instance.LogScreen("Destruction Level :" + (PlayerPrefs.GetInt("CurentDestructionLevel") + 1) + "Skipped");
         }
 
     }

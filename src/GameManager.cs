@@ -403,8 +403,7 @@ public class GameManager : MonoBehaviour
                 skipbtn.SetActive(false);
             }
             GoogleAnalyticsV4.instance.LogScreen("Career Mode");
-            int lvl = (PlayerPrefs.GetInt("CurentLevel") + 1);
-            GoogleAnalyticsV4.instance.LogScreen("Current Level is :" + lvl);
+            GoogleAnalyticsV4.instance.LogScreen("Current Level is :" + (PlayerPrefs.GetInt("CurentLevel") + 1));
         }
         else if (PlayerPrefs.GetInt("Mode") == 1)
         {
@@ -629,8 +628,7 @@ public class GameManager : MonoBehaviour
                     SceneManager.LoadScene(SceneManager.GetActiveScene().name);
                 }
             }
-            int lvl = (PlayerPrefs.GetInt("CurentLevel") + 1);
-            GoogleAnalyticsV4.instance.LogScreen("Level :" + lvl + "Skipped");
+            GoogleAnalyticsV4.instance.LogScreen("Level :" + (PlayerPrefs.GetInt("CurentLevel") + 1) + "Skipped");
         }
         
     }
@@ -686,8 +684,7 @@ public class GameManager : MonoBehaviour
             gameoverpanel.SetActive(true);
             AudioListener.volume = 0;
             Time.timeScale = 0;
-            int lvl = (PlayerPrefs.GetInt("CurentLevel") + 1);
-            GoogleAnalyticsV4.instance.LogScreen("Game Over at level :" + lvl);
+            GoogleAnalyticsV4.instance.LogScreen("Game Over at level :" + (PlayerPrefs.GetInt("CurentLevel") + 1));
         }
     }
     #endregion
@@ -803,8 +800,7 @@ public class GameManager : MonoBehaviour
         if (Application.platform == RuntimePlatform.Android)
         {
 
-            int lvl = (PlayerPrefs.GetInt("CurentLevel") + 1);
-            GoogleAnalyticsV4.instance.LogScreen("Level : " + lvl + " Completed");
+            GoogleAnalyticsV4.instance.LogScreen("Level : " + (PlayerPrefs.GetInt("CurentLevel") + 1) + " Completed");
         }
        
     }

@@ -25,7 +25,7 @@ public class PrefabsPlacement : MonoBehaviour
 
             EnemyTexturePositionDictionary[PositionIndex] = false;
 
-            var ObjdDump = Instantiate(Carrot, ElementPositions[PositionIndex].position, ElementPositions[PositionIndex].rotation);
+            Instantiate(Carrot, ElementPositions[PositionIndex].position, ElementPositions[PositionIndex].rotation);
         }
     }
 

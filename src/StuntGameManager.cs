@@ -77,7 +77,6 @@ public class StuntGameManager : MonoBehaviour
         // Restores normal time in case the previous scene left it frozen; the countdown and the
         // Loading waits depend on it.
         Time.timeScale = 1;
-        Time.timeScale = 1;
 		Instance = this;
 		// Awake runs before any Start, so currentLevel is ready when other objects read it through
 		// Instance.
@@ -263,8 +262,7 @@ public class StuntGameManager : MonoBehaviour
         }
 
         // Levels are logged 1-based, so saved index 0 is reported as 1.
-        string Current_level = PlayerPrefs.GetInt("CurrentStuntLevel") + 1 + "";
-        GoogleAnalyticsV4.instance.LogScreen("Current Stunt Level is :" + Current_level);
+        GoogleAnalyticsV4.instance.LogScreen("Current Stunt Level is :" + (PlayerPrefs.GetInt("CurrentStuntLevel") + 1));
         if (Application.platform == RuntimePlatform.Android)
         {
             // Only on Android is the first Controller found switched to on-screen controls.
@@ -295,8 +293,7 @@ public class StuntGameManager : MonoBehaviour
 			// including after extra time.
 			if (Timer < 10)
 			{
-                Text gameOverTimeUi = timertxt.GetComponent<Text>();
-                gameOverTimeUi.color = Color.red;
+                timertxt.color = Color.red;
             }
             timertxt.text = minutes + ":" + seconds;
 		}
@@ -391,8 +388,7 @@ public class StuntGameManager : MonoBehaviour
 			}
 			// Reads the index after it was advanced, so skipping from saved index 3 logs "Stunt
 			// Level :5Skipped".
-			string Level = PlayerPrefs.GetInt ("CurrentStuntLevel") + 1 + "";
-			GoogleAnalyticsV4.instance.LogScreen ("Stunt Level :" + Level + "Skipped");
+			GoogleAnalyticsV4.instance.LogScreen ("Stunt Level :" + (PlayerPrefs.GetInt ("CurrentStuntLevel") + 1) + "Skipped");
 		}
 	}
 	public void SkipOpen()
@@ -453,8 +449,7 @@ public class StuntGameManager : MonoBehaviour
 			gameoverpanel.SetActive(true);
 			AudioListener.volume = 0;
 			Time.timeScale = 0;
-            string Level = PlayerPrefs.GetInt("CurrentStuntLevel")+1 + "";
-            GoogleAnalyticsV4.instance.LogScreen("Game Over at Stunt level :" + Level);
+            GoogleAnalyticsV4.instance.LogScreen("Game Over at Stunt level :" + (PlayerPrefs.GetInt("CurrentStuntLevel") + 1));
         }
 	}
 	public void TwoXEarning()
@@ -526,8 +521,7 @@ public class StuntGameManager : MonoBehaviour
 
         }
         if (Application.platform == RuntimePlatform.Android) {
-			string Level = PlayerPrefs.GetInt ("CurrentStuntLevel") + 1 + "";
-			GoogleAnalyticsV4.instance.LogScreen ("Stunt Level : " + Level + " Completed");
+			GoogleAnalyticsV4.instance.LogScreen ("Stunt Level : " + (PlayerPrefs.GetInt ("CurrentStuntLevel") + 1) + " Completed");
 		}
 	}
 	public void Next()
@@ -596,7 +590,7 @@ public class StuntGameManager : MonoBehaviour
             GameWinEarnings.text = "Your Earnings: " + PlayerPrefs.GetInt("Points").ToString();
             GamePlayEarnings.text = PlayerPrefs.GetInt("Points").ToString();
             TimeCompletePanel.SetActive(true);
-            timertxt.gameObject.GetComponent<Text>().enabled = false;
+            timertxt.enabled = false;
             GoogleAnalyticsV4.instance.LogScreen("Time Up At Stunt Level : " + (PlayerPrefs.GetInt("CurrentStuntLevel") + 1));
         }
 	}
@@ -625,7 +619,7 @@ public class StuntGameManager : MonoBehaviour
         GameWinEarnings.text = "Your Earnings: " + PlayerPrefs.GetInt("Points").ToString();
         GamePlayEarnings.text = PlayerPrefs.GetInt("Points").ToString();
         TimeCompletePanel.SetActive(true);
-        timertxt.gameObject.GetComponent<Text>().enabled = false;
+        timertxt.enabled = false;
         GoogleAnalyticsV4.instance.LogScreen("Time Up At Stunt Level : " + (PlayerPrefs.GetInt("CurrentStuntLevel") + 1));
     }
 	public void TutorialsOff()
