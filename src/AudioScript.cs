@@ -27,8 +27,8 @@ public class AudioScript : MonoBehaviour{
 	AudioSource bgMusicAudioSource;
 	AudioSource CatSoundSource;
 	AudioSource WoodCollisionSource;
-	AudioSource snorSource2;
-	AudioSource snorSource4;
+	AudioSource kickGroundSource;
+	AudioSource lookAroundSource;
 	AudioSource eatingSource;
 	AudioSource buttonClickSource;
 	AudioSource trotClipSource;
@@ -56,10 +56,8 @@ public class AudioScript : MonoBehaviour{
 		bgMusicAudioSource = getAudioSource (bgMusic, true, true, 0.5f);
 		CatSoundSource = getAudioSource (CatSoundClip, false, false, 1);
 		WoodCollisionSource = getAudioSource (WoodCollisionClip, false, false, 1);
-		// The kick-ground clip is stored in snorSource2 and plays for code 3. The look-around clip
-		// is stored in snorSource4 and plays for code 4.
-		snorSource2 = getAudioSource (kickGroundClip, false, false, 0.3f);
-		snorSource4 = getAudioSource (lookAroundClip, false, false, 1);
+		kickGroundSource = getAudioSource (kickGroundClip, false, false, 0.3f);
+		lookAroundSource = getAudioSource (lookAroundClip, false, false, 1);
 		eatingSource = getAudioSource (eatingClip, false, false, 0.5f);
 		trotClipSource = getAudioSource (trotClip, false, false, 0.1f);
 		walkSource = getAudioSource (walkClip, false, false, 0.1f);
@@ -82,9 +80,9 @@ public class AudioScript : MonoBehaviour{
 			} else if (animation == 1 && !WoodCollisionSource.isPlaying) {
 				WoodCollisionSource.Play ();
 			} else if (animation == 3) {
-				snorSource2.Play ();
+				kickGroundSource.Play ();
 			} else if (animation == 4) {
-				snorSource4.Play ();
+				lookAroundSource.Play ();
 			} else if (animation == 2) {
 				eatingSource.Play ();
 			} else if (animation == -1) {

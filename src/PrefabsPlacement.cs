@@ -8,22 +8,22 @@ public class PrefabsPlacement : MonoBehaviour
     public Transform[] ElementPositions;
     public GameObject Carrot;
     int PositionIndex;
-    public Dictionary<int, bool> EnemyTexturePositionDictionary = new Dictionary<int, bool>();
+    public Dictionary<int, bool> FreePositionDictionary = new Dictionary<int, bool>();
     // Use this for initialization
     void Start()
     {
         for (int i = 0; i < ElementPositions.Length; i++)
         {
-            EnemyTexturePositionDictionary.Add(i, true);
+            FreePositionDictionary.Add(i, true);
         }
 
         for (int i = 0; i < NoofCarrots && i < ElementPositions.Length; i++)
         {
             PositionIndex = UnityEngine.Random.Range(0, ElementPositions.Length);
-            while (!EnemyTexturePositionDictionary[PositionIndex])
-                PositionIndex = UnityEngine.Random.Range(0, EnemyTexturePositionDictionary.Count);
+            while (!FreePositionDictionary[PositionIndex])
+                PositionIndex = UnityEngine.Random.Range(0, FreePositionDictionary.Count);
 
-            EnemyTexturePositionDictionary[PositionIndex] = false;
+            FreePositionDictionary[PositionIndex] = false;
 
             Instantiate(Carrot, ElementPositions[PositionIndex].position, ElementPositions[PositionIndex].rotation);
         }

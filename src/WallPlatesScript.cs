@@ -8,14 +8,14 @@ public class WallPlatesScript : MonoBehaviour
 
         if (other.GetComponent<Collider>().tag == "Player")
         {
-            Invoke("NowKinmaticOn",4f);
+            Invoke("NowKinematicOff",4f);
             
         }
 
             
         
     }
-    void NowKinmaticOn()
+    void NowKinematicOff()
     {
         this.gameObject.GetComponent<Rigidbody>().isKinematic = false;
         this.gameObject.GetComponent<Rigidbody>().useGravity = true;
