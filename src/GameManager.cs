@@ -421,7 +421,7 @@ public class GameManager : MonoBehaviour
             ModeAnimal.SetActive(true);
             tutorials.gameObject.SetActive(false);
             maptarget.playerTransform = modeplayer.transform;
-            timertxt.text = "Timer :" + temp;
+            timertxt.text = "Timer :" + timerSeconds;
             modeplayer.transform.GetChild(3).gameObject.SetActive(false);
             GoogleAnalyticsV4.instance.LogScreen("Mega Kill Mode");
         }
@@ -445,7 +445,7 @@ public class GameManager : MonoBehaviour
                 modeplayer.GetComponent<Controller>().Hats[PlayerPrefs.GetInt("Hats")].SetActive(true);
             }
             maptarget.playerTransform = modeplayer.transform;
-            timertxt.text = "Timer :" + temp;
+            timertxt.text = "Timer :" + timerSeconds;
             modeplayer.transform.GetChild(3).gameObject.SetActive(false);
             GoogleAnalyticsV4.instance.LogScreen("Xp Mode");
         }
@@ -458,7 +458,7 @@ public class GameManager : MonoBehaviour
 
     }
     float Timer;
-    int temp;
+    int timerSeconds;
     int startPoints;
     private void Update()
     {
@@ -477,8 +477,8 @@ public class GameManager : MonoBehaviour
                 extraTime = false;
                 TimeCompleteFunction();
             }
-            temp = (int)Timer;
-            timertxt.text = "Timer :" + temp;
+            timerSeconds = (int)Timer;
+            timertxt.text = "Timer :" + timerSeconds;
         }
         else if (PlayerPrefs.GetInt("Mode") == 1)
         {
@@ -495,8 +495,8 @@ public class GameManager : MonoBehaviour
                 extraTime = false;
                 ModeKillExtaraTimeComplete();
             }
-            temp = (int)Timer;
-            timertxt.text = "Timer :" + temp;
+            timerSeconds = (int)Timer;
+            timertxt.text = "Timer :" + timerSeconds;
         }
 
 

@@ -12,11 +12,11 @@ public class RayCastingProblem : MonoBehaviour
     void Update()
     {
 
-        Vector3 temp = eventPoint.TransformDirection(Vector3.down);
+        Vector3 downward = eventPoint.TransformDirection(Vector3.down);
 
-        Debug.DrawRay(eventPoint.position, temp, Color.blue);
+        Debug.DrawRay(eventPoint.position, downward, Color.blue);
         RaycastHit hit;
-        if (Physics.Raycast(eventPoint.position, temp, out hit, 1f))
+        if (Physics.Raycast(eventPoint.position, downward, out hit, 1f))
         {
             if (hit.collider.tag == "Stick")
             {
