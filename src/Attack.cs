@@ -21,7 +21,7 @@ public class Attack : MonoBehaviour
     float enemyDamage;
     Collider enemycolinfo;
     public bool Attacked, isSpiderDead, isLobsterDead, isChickenDead, isEagleDead;
-    int mouseDeadcount, chickenDeadcount, DuckDeadcount, EagleDeadcount, spiderDeadcount, squirrelDeadcount, snakeDeadcount, lobsterDeadcounnt, rabbitDeadcount, frogDeadcount, turtleDeadcount;
+    int mouseDeadcount, chickenDeadcount, DuckDeadcount, EagleDeadcount, spiderDeadcount, squirrelDeadcount, snakeDeadcount, lobsterDeadcount, rabbitDeadcount, frogDeadcount, turtleDeadcount;
     void Start()
     {
         instance = this;
@@ -473,13 +473,13 @@ public class Attack : MonoBehaviour
             lobster = null;
             if (GameManager.Instance.currentLevel == 9)
             {
-                lobsterDeadcounnt++;
+                lobsterDeadcount++;
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");
@@ -492,13 +492,13 @@ public class Attack : MonoBehaviour
             }
             else if (GameManager.Instance.currentLevel == 12)
             {
-                lobsterDeadcounnt++;
+                lobsterDeadcount++;
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");
@@ -511,13 +511,13 @@ public class Attack : MonoBehaviour
             }
             else if (GameManager.Instance.currentLevel == 22)
             {
-                lobsterDeadcounnt++;
+                lobsterDeadcount++;
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");
@@ -530,13 +530,13 @@ public class Attack : MonoBehaviour
             }
             else if (GameManager.Instance.currentLevel == 25)
             {
-                lobsterDeadcounnt++;
+                lobsterDeadcount++;
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");
@@ -549,13 +549,13 @@ public class Attack : MonoBehaviour
             }
             else if (GameManager.Instance.currentLevel == 32)
             {
-                lobsterDeadcounnt++;
+                lobsterDeadcount++;
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");
@@ -568,13 +568,13 @@ public class Attack : MonoBehaviour
             }
             else if (GameManager.Instance.currentLevel == 35)
             {
-                lobsterDeadcounnt++;
+                lobsterDeadcount++;
                 GameManager.Instance.questanim.SetBool("questout", true);
                 GameManager.Instance.questanim.SetBool("questin", false);
                 GameManager.Instance.questout = true;
                 GameManager.Instance.lobsterCollectImg.SetActive(true);
                 GameManager.Instance.QuestPanel.transform.GetChild(9).gameObject.SetActive(true);
-                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcounnt.ToString() + "/1";
+                GameManager.Instance.QuestPanel.transform.GetChild(9).GetChild(0).GetComponent<Text>().text = lobsterDeadcount.ToString() + "/1";
                 GameManager.Instance.HealthAnimText.SetActive(true);
                 GameManager.Instance.PlayerFill.fillAmount += 0.35f;
                 Pointner.Instance.Target2 = GameObject.FindGameObjectWithTag("spider");

@@ -46,7 +46,7 @@ public class DestructionGameManager : MonoBehaviour
 
     [HideInInspector]
     public int VaselCount, FoodCount, BurgerCount, crockeryCount, MonitorCount, LaptopCont, BooksCount, AppleCount, BananaCount, WaterMellonCount;
-    private Rigidbody plaerRb;
+    private Rigidbody playerRb;
     public AudioClip GlassBreakingSound, ScratchSound;
     private AudioSource PlayerAudio;
     /// <summary>
@@ -70,7 +70,7 @@ public class DestructionGameManager : MonoBehaviour
         // three times so body, animator and object all belong to one cat. A missing key reads as
         // 0, the first cat. An index past the array end throws here and the rest of Start never
         // runs.
-        plaerRb = playerCats[PlayerPrefs.GetInt("Cars")].GetComponent<Rigidbody>();
+        playerRb = playerCats[PlayerPrefs.GetInt("Cars")].GetComponent<Rigidbody>();
         PlayerAnim = playerCats[PlayerPrefs.GetInt("Cars")].GetComponent<Animator>();
         myplayer = playerCats[PlayerPrefs.GetInt("Cars")];
         myplayer.SetActive(true);
@@ -747,7 +747,7 @@ public class DestructionGameManager : MonoBehaviour
     /// </summary>
     public void CatJump()
     {
-        plaerRb.velocity = Vector3.up * 5;
+        playerRb.velocity = Vector3.up * 5;
     }
     /// <summary>
     /// Plays the scratch sound and starts the digging animation on every level.
