@@ -6,7 +6,6 @@
  * named Loading in the current scene.
  */
 using GoogleMobileAds.Api;
-using System;
 using UnityEngine;
 
 public class AdMobEventHandler : MonoBehaviour
